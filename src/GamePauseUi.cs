@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GamePauseUi : MonoBehaviour {
+	
+	private string dungeonName;
+
+	public void PlayButtonClick(){
+		InGameManager.instance.ChangeUI (InGameUiState.GameUi);
+	}
+
+	public void ExitButtonClick(){
+		InGameManager.instance.ChangeUI (InGameUiState.PauseExit);
+	}
+	
+	public void NextButtonClick(){
+		// The player may move at most one stage past the number of cleared dungeons.
+		int nextClickStageNumber = DataSaveLoad.LoadDungeonLevel () + 1;
+		int clearStageNumber = DataSaveLoad.LoadClearDungeonNumber () + 1;
+		if (nextClickStageNumber <= clearStageNumber) {
+			// Same 20-stage cycle: remainders 1-5, 6-10 and 11-15 map to the first three scenes,
+			// and 0 or 16-19 to DestructionRuins.
+			int tmpCalcul = nextClickStageNumber % 20;
+			
+			if (tmpCalcul > 0 && tmpCalcul <= 5) {
+				dungeonName = "BlizzardCanyon";
+			} else if (tmpCalcul > 5 && tmpCalcul <= 10) {
+				dungeonName = "DungeonRed";
+			} else if (tmpCalcul > 10 && tmpCalcul <= 15) {
+				dungeonName = "RockCanyon";
+			} else {
+				dungeonName = "DestructionRuins";
+			}
+			// Invoke runs on scaled time, so a paused time scale would keep the load from firing.
+			Time.timeScale = (float)1.0f;
+			// Clears the step-back flag so later clears advance normally.
+			DataSaveLoad.SaveOverBackStage (false);
+			DataSaveLoad.SaveDungeonLevel (nextClickStageNumber);
+			
+			BlackFadeOut();
+			Invoke ("NextSceneLoad",3);
+		}
+	}
+	
+	private void BlackFadeOut(){
+		GameObject tmpBlackFade = (GameObject)Instantiate (Resources.Load ("UI/BlackFadeOut"));
+		tmpBlackFade.transform.SetParent (transform.parent, false);
+	}
+
+	private void NextSceneLoad(){
+		SceneManager.LoadScene (dungeonName);
+	}	
+}

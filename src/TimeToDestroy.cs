@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TimeToDestroy : MonoBehaviour {
+    public float destroyTime;
+    // Use this for initialization
+    void Start () {
+        Destroy(gameObject, destroyTime);
+	}
+}

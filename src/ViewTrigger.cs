@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to TriggerDefine.
+/// </summary>
+public class ViewTrigger : TriggerDefine {
+
+}
