@@ -167,3 +167,75 @@ public enum NPCType
     Enemy,
     Player
 }
+
+[SerializeField]
+public enum SkillSlot
+{
+    SKILL_SLOT1,
+    SKILL_SLOT2
+}
+
+[SerializeField]
+public enum SkillType
+{
+    Non,
+    HP_UP,
+    HEALING,
+    DEFENSE
+}
+
+[SerializeField]
+public enum Spell
+{
+    DevilHand = 1,
+    FireBall,
+    FireWall,
+    FrostWave,
+    IceSpike,
+    Impact,
+    Inferno,
+    Lightning,
+    MagicArrow,
+    Meteor,
+    ToxicWhirling
+}
+
+[SerializeField]
+public enum UiState
+{
+    Intro,
+    Title,
+    Base,
+    DungeonSelect,
+    Mimic,
+    Fishing,
+    Cooking,
+    Ore,
+    Spell,
+    Weapon,
+    Jewelry,
+    Armor,
+    Camp,
+    GameHelp,
+    Donate,
+    UsersInfo,
+    Option
+}
+
+[SerializeField]
+public enum Weapon
+{
+    null1 = 0,
+    SMALL = 1,
+    Snow = 2,
+    MIDDLE = 27,
+    LARGE = 53
+}
+
+[SerializeField]
+public enum WeaponScale
+{
+    SMALL = 1,
+    MIDDLE = 2,
+    LARGE = 3
+}

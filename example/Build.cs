@@ -1,0 +1,87 @@
+// Unity's part: one helper for each shape the scene and prefab builders repeat.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Build
+{
+    public static GameObject Obj(string name, Transform parent = null)
+    {
+        var g = new GameObject(name);
+        if (parent != null) g.transform.SetParent(parent, false);
+        return g;
+    }
+
+    public static GameObject Obj(string name, Transform parent, Vector3 position)
+    {
+        GameObject g = Obj(name, parent);
+        g.transform.localPosition = position;
+        return g;
+    }
+
+    /// <summary>A UI object (with a RectTransform).</summary>
+    public static GameObject Ui(string name, Transform parent = null)
+    {
+        GameObject g = Obj(name, parent);
+        g.AddComponent<RectTransform>();
+        return g;
+    }
+
+    public static Transform Canvas(string name = "Canvas")
+    {
+        GameObject g = Ui(name);
+        g.AddComponent<Canvas>();
+        return g.transform;
+    }
+
+    public static Text Label(Transform parent, string name, string text = "")
+    {
+        Text t = Ui(name, parent).AddComponent<Text>();
+        t.text = text;
+        return t;
+    }
+
+    public static Image Picture(Transform parent, string name)
+    {
+        Image i = Ui(name, parent).AddComponent<Image>();
+        i.sprite = new Sprite { name = name };
+        return i;
+    }
+
+    /// <summary>A button whose click calls a public method of a behaviour, as set in the editor.</summary>
+    public static Button Button(Transform parent, string name, UnityEngine.Object target, string method, object argument = null)
+    {
+        Image i = Picture(parent, name);
+        Button b = i.gameObject.AddComponent<Button>();
+        b.targetGraphic = i;
+        if (target != null) b.onClick.AddPersistentListener(target, method, argument);
+        return b;
+    }
+
+    public static Slider Bar(Transform parent, string name, float max = 1)
+    {
+        Slider s = Ui(name, parent).AddComponent<Slider>();
+        s.maxValue = max;
+        return s;
+    }
+
+    public static Camera MainCamera(Vector3 position, Vector3 euler)
+    {
+        GameObject g = Obj("Main Camera", null, position);
+        g.tag = "MainCamera";
+        g.transform.localRotation = Quaternion.Euler(euler);
+        g.AddComponent<AudioSource>();
+        return g.AddComponent<Camera>();
+    }
+
+    /// <summary>Missing art: an empty object registered under that Resources path.</summary>
+    public static void Blank(string path) => Resources.Register(path, () => new GameObject());
+
+    /// <summary>Missing icons: a blank sprite under each path.</summary>
+    public static void BlankSprites(string folder, params string[] names)
+    {
+        foreach (string n in names) Resources.Register(folder + "/" + n, () => new Sprite());
+    }
+
+    public static void Prefab(string path, Func<GameObject> make) => Resources.Register(path, make);
+}

@@ -1,0 +1,9 @@
+// Unity's part: scenes and prefabs of this part of the game.
+using UnityEngine;
+
+public static class Fishing
+{
+    public static void Register()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SpawnList
+{
+    public EnemySet[] spawnEnemys;
+    public BossSet[] spawnBossSet;
+}

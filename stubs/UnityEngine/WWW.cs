@@ -1,0 +1,50 @@
+// Engine stand-in: WWW and WWWForm make real HTTP requests (the standard HTTP_PROXY setting applies)
+// and set error on failure.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
+        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
+    }
+
+    public class WWW : IWaitable, IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        readonly Task task;
+        public string url { get; }
+        public string text { get; private set; } = "";
+        public byte[] bytes { get; private set; } = new byte[0];
+        public string error { get; private set; }
+
+        public WWW(string url) : this(url, (WWWForm)null) { }
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            task = Fetch(form);
+        }
+
+        async Task Fetch(WWWForm form)
+        {
+            try
+            {
+                HttpResponseMessage r = form == null ? await client.GetAsync(url)
+                    : await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
+                bytes = await r.Content.ReadAsByteArrayAsync();
+                text = System.Text.Encoding.UTF8.GetString(bytes);
+                if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+            }
+            catch (Exception ex) { error = ex.InnerException?.Message ?? ex.Message; }
+        }
+
+        public bool isDone => task.IsCompleted;
+        bool IWaitable.IsDone { get { task.Wait(); return true; } }
+        public void Dispose() { }
+    }
+}
