@@ -7,7 +7,7 @@ using System.Text;
 
 /// <summary>
 /// One line a key: key, tab, type name, tab, the value's invariant-culture text (DateTime in "o" format).
-/// The file is read at each call, so a new run, or a new persistentDataPath, sees what is there now.
+/// The file is read again whenever it changed, so a new run, or a new persistentDataPath, sees what is there now.
 /// </summary>
 public static class ES2
 {
@@ -69,9 +69,20 @@ public static class ES2
         return Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
     }
 
+    static string cachedPath;
+    static DateTime cachedTime;
+    static Dictionary<string, string[]> cached;
+
+    // Kept while the file is unchanged, so a frame's many loads do not each read the file.
     static Dictionary<string, string[]> Read()
     {
+        DateTime time = File.Exists(FilePath) ? File.GetLastWriteTimeUtc(FilePath) : DateTime.MinValue;
+        if (cached != null && cachedPath == FilePath && cachedTime == time)
+            return cached;
         Dictionary<string, string[]> store = new Dictionary<string, string[]>();
+        cached = store;
+        cachedPath = FilePath;
+        cachedTime = time;
         if (!File.Exists(FilePath))
             return store;
         foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
@@ -90,6 +101,9 @@ public static class ES2
         foreach (string[] entry in store.Values)
             lines.Add(string.Join("\t", entry));
         File.WriteAllLines(FilePath, lines, new UTF8Encoding(false));
+        cached = store;
+        cachedPath = FilePath;
+        cachedTime = File.GetLastWriteTimeUtc(FilePath);
     }
 
     // A string value may hold a tab or a line break; the keys the scripts use never do.
