@@ -31,9 +31,14 @@ namespace UnityEngine
         public static string ActiveScene { get; private set; } = "";
         public static int ActiveSceneIndex { get; private set; } = -1;
 
-        /// <summary>A fresh engine: no objects, no assets made yet, time at zero, the same random seed.</summary>
+        /// <summary>A fresh engine: the old objects gone (equal to null), no assets made yet, time at zero, the same random seed.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects)
+            {
+                foreach (Component c in g.components) c.destroyed = true;
+                g.destroyed = true;
+            }
             objects.Clear(); destroys.Clear(); scenes.Clear();
             Resources.Reset(); Input.Clear(); Physics.Reset(); Animator.Reset();
             pendingScene = null; building = 0; BuildingAsset = false; Now = 0;
