@@ -24,6 +24,14 @@ public static class Game
     public static void Start(string scene)
     {
         Setup();
+        Load(scene);
+    }
+
+    /// <summary>Loads the first scene. A scene other than the start scenes Logo and Login (which hold them) finds the
+    /// objects Logo keeps across loads, as after a pass through Logo.</summary>
+    public static void Load(string scene)
+    {
+        if (scene != "Logo" && scene != "Login") Engine.LoadScene("Logo");
         Engine.LoadScene(scene);
     }
 }

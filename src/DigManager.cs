@@ -49,6 +49,8 @@ public class DigManager : MonoBehaviour {
     void Start()
     {
         loadSceneDelayTime = 1.0f;
+        gem = DataSaveLoad.LoadGemNumber();
+        ore = DataSaveLoad.LoadStonNumber();
         BGM_OnOffCheck();
         
         // 크리스탈 프리팹 로드
@@ -229,8 +231,7 @@ public class DigManager : MonoBehaviour {
     {
         this.gem += getGem;
         
-        // Saves the running total, not the increment, so gem must already hold the saved value
-        // before adding.
+        // Saves the running total, not the increment; gem starts from the saved value in Start.
         DataSaveLoad.SaveGemNumber(gem);
 
         PropertyManager.instance.gem = gem;
