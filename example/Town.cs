@@ -86,15 +86,27 @@ public static class Town
         return t.gameObject;
     }
 
-    /// <summary>The base screen: a button for each of its handlers.</summary>
+    /// <summary>The base screen: a button for each of its handlers, labelled in English, Korean and Japanese.</summary>
     static GameObject BaseUi()
     {
         UISceneBase b = Build.Ui("Base").AddComponent<UISceneBase>();
-        foreach (string handler in new[] { "PlayButtonClick", "MimicDungeonClick", "FishingClick", "CookingClick", "OreButtonClick",
-            "SpellButtonClick", "WeaponButtonClick", "ArmorButtonClick", "JewelryButtonClick", "CampButtonClick",
-            "DonateButtonClick", "UsersInfoButtonClick" })
-            Build.Button(b.transform, handler.Replace("ButtonClick", "").Replace("Click", "") + "Button", b, handler);
+        foreach (string[] w in new[] { new[] { "PlayButtonClick", "Play", "플레이", "プレイ" },
+            new[] { "MimicDungeonClick", "Mimic Dungeon", "미믹 던전", "ミミックダンジョン" }, new[] { "FishingClick", "Fishing", "낚시", "釣り" },
+            new[] { "CookingClick", "Cooking", "요리", "料理" }, new[] { "OreButtonClick", "Mine", "광산", "鉱山" },
+            new[] { "SpellButtonClick", "Spell", "마법", "魔法" }, new[] { "WeaponButtonClick", "Weapon", "무기", "武器" },
+            new[] { "ArmorButtonClick", "Armor", "방어구", "防具" }, new[] { "JewelryButtonClick", "Jewelry", "보석", "宝石" },
+            new[] { "CampButtonClick", "Camp", "캠프", "キャンプ" }, new[] { "DonateButtonClick", "Donate", "후원", "寄付" },
+            new[] { "UsersInfoButtonClick", "Users", "유저", "ユーザー" } })
+            Translated(Build.Button(b.transform, w[0].Replace("ButtonClick", "").Replace("Click", "") + "Button", b, w[0]).transform, w[1], w[2], w[3]);
         return b.gameObject;
+    }
+
+    /// <summary>A label and its shadow (children Text and TextShadow) that TranslationOfLanguage sets in the saved language.</summary>
+    static void Translated(Transform button, string english, string korean, string japanese)
+    {
+        Build.Label(button, "TextShadow");
+        Build.Label(button, "Text");
+        button.gameObject.AddComponent<TranslationOfLanguage>().LocalizationText = new Localization { English = english, Korea = korean, Japan = japanese };
     }
 
     /// <summary>A screen with its script and a back button calling the script's BackButtonClick.</summary>

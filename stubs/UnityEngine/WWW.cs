@@ -1,7 +1,8 @@
-// Engine stand-in: WWW and WWWForm make real HTTP requests (the standard HTTP_PROXY setting applies)
-// and set error on failure.
+// Engine stand-in: WWW and WWWForm make real HTTP requests (the standard HTTP_PROXY setting applies,
+// read at each request) and set error on failure.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -16,7 +17,6 @@ namespace UnityEngine
 
     public class WWW : IWaitable, IDisposable
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task task;
         public string url { get; }
         public string text { get; private set; } = "";
@@ -32,6 +32,10 @@ namespace UnityEngine
 
         async Task Fetch(WWWForm form)
         {
+            string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
+            var handler = new HttpClientHandler();
+            if (!string.IsNullOrEmpty(proxy)) handler.Proxy = new WebProxy(proxy);
+            using var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
             try
             {
                 HttpResponseMessage r = form == null ? await client.GetAsync(url)
