@@ -19,7 +19,7 @@ public static class Commands
             switch (words[0])
             {
                 case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
-                case "click": Click(words[1]); break;
+                case "click": Click(string.Join(" ", words.Skip(1))); break;
                 case "call": Call(words[1], words[2], words.Skip(3).ToArray()); break;
                 case "tap":
                     Input.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
@@ -42,12 +42,15 @@ public static class Commands
         }
     }
 
-    /// <summary>The active object at that hierarchy path (or ending in it), or the only active object of that name.</summary>
+    /// <summary>The active object at that hierarchy path (or ending in it), or the only active object of that name; PATH#N: the Nth of several.</summary>
     public static GameObject Find(string path)
     {
+        int at = path.LastIndexOf('#'), n = at > 0 ? int.Parse(path.Substring(at + 1)) : 0;
+        if (n > 0) path = path.Substring(0, at);
         var found = GameObject.FindObjectsOfType<Transform>()
             .Where(t => ("/" + PathOf(t)).EndsWith("/" + path.TrimStart('/'))).Select(t => t.gameObject).ToList();
         if (found.Count == 0) throw new ArgumentException("no active object " + path);
+        if (n > 0) return n <= found.Count ? found[n - 1] : throw new ArgumentException("no active object " + path + "#" + n);
         if (found.Count > 1) throw new ArgumentException("more than one active object " + path);
         return found[0];
     }

@@ -34,7 +34,7 @@ public static class Town
         Build.MainCamera(new Vector3(0, 1, -10), Vector3.zero);
     }
 
-    static void OutGame()
+    public static void OutGame()
     {
         Transform canvas = Build.Canvas();
         Build.Obj("EventSystem").AddComponent<EventSystem>();

@@ -38,7 +38,7 @@ public class PropertyManager : MonoBehaviour {
 
     void Start()
     {
-        // Loaded in Start, so Awake users see zeros; pickaxe is not loaded here.
+        // Loaded in Start, so Awake users see zeros.
         GetPropertyInfoAll();
     }
 
@@ -47,6 +47,7 @@ public class PropertyManager : MonoBehaviour {
         camplevel = DataSaveLoad.LoadCamapLevel();
         coin = DataSaveLoad.LoadCoinNumber();
         goldKey = DataSaveLoad.LoadGoldKeyNumber();
+        pickaxe = DataSaveLoad.LoadPickaxeNumber();
         gem = DataSaveLoad.LoadGemNumber();
         ston = DataSaveLoad.LoadStonNumber();
         food = DataSaveLoad.LoadFoodNumber();
