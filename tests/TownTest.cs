@@ -37,6 +37,7 @@ public class TownTest : GameTest
     [Fact]
     public void TopBarButtonsFlipSoundOpenHelpAndOptionAndPrintTheStore()
     {
+        SeverManager.googleID = null;
         StartAtBase();
         Assert.DoesNotContain("X_Icon", Show());
         Run("click SoundButton");
@@ -54,7 +55,7 @@ public class TownTest : GameTest
 
         Run("click OptionButton");
         Run("wait 0.1");
-        Assert.Equal("", TextOf("MyGoogleID") ?? "");
+        Assert.Null(TextOf("MyGoogleID"));
         Assert.Contains("OpenURL: https://play.google.com/store/apps/dev", Run("click MoreGameButton"));
 
         Game.Setup();

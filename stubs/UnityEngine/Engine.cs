@@ -393,6 +393,7 @@ namespace UnityEngine
                 case WaitForSeconds _: return Now + 1e-6 >= c.resumeAt;
                 case Coroutine inner: return inner.done;
                 case IWaitable w: return w.IsDone;
+                case int frame: return Time.frameCount > frame;
                 default: return true;
             }
         }
