@@ -46,6 +46,9 @@ public static class Town
         m.BGM.AddComponent<AudioSource>().loop = true;
         m.snowEffect = Build.Obj("SnowEffect");
         m.snowEffect.AddComponent<ParticleSystem>();
+        GameObject sky = Build.Obj("SkyBackground", null, new Vector3(0, 5, 20));
+        sky.AddComponent<MeshRenderer>();
+        sky.AddComponent<UvScroll>().uvSpeed = -0.05f;
     }
 
     static GameObject Title()

@@ -156,7 +156,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in b.coroutines) c.done = true;
             b.coroutines.Clear();
-            b.invokes.Clear();
             Call(b, "OnDisable");
         }
 
@@ -423,12 +422,13 @@ namespace UnityEngine
             if (pendingScene != null) LoadScene(pendingScene);
         }
 
+        /// <summary>Invokes run on inactive objects and disabled behaviours too, as in Unity; only Destroy or CancelInvoke stops them.</summary>
         static void RunInvokes()
         {
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToList())
                 foreach (var i in b.invokes.Where(i => i.at <= Now + 1e-6).ToList())
                 {
-                    if (!b.invokes.Remove(i) || !b.isActiveAndEnabled) continue;
+                    if (!b.invokes.Remove(i) || b.destroyed) continue;
                     Call(b, i.method);
                 }
         }

@@ -1,0 +1,103 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The tap-to-move fight (job 27) and the effect components (job 28).</summary>
+public class TapMoveEffectsTest : GameTest
+{
+    static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>Taps the screen point where the main camera sees that world point.</summary>
+    void Tap(Vector3 world)
+    {
+        Vector3 s = Camera.main.WorldToScreenPoint(world);
+        Run(FormattableString.Invariant($"tap {s.x} {s.y}"));
+    }
+
+    [Fact]
+    public void TapMovesAttacksAndEnemiesRespawn()
+    {
+        Start("TapMove");
+        PlayerFSM player = Get<PlayerFSM>("Player");
+        EnemyFSM near = Get<EnemyFSM>("Enemy1"), far = Get<EnemyFSM>("Enemy2");
+
+        Tap(new Vector3(5, 2, 0));
+        Assert.Equal(CharacterState.Idle, player.state);
+        Tap(new Vector3(2, 0, -2));
+        Run("wait 1");
+        Assert.Equal(CharacterState.Idle, player.state);
+        Assert.True(Vector3.Distance(player.transform.position, new Vector3(2, 0, -2)) < 0.05f);
+
+        Tap(near.transform.position + Vector3.up);
+        Run("wait 2");
+        Assert.Equal(CharacterState.Attack, player.state);
+        int hp = near.currentHP;
+        Run("call Player UseSkill1");
+        Run("wait 1.5");
+        Assert.True(near.currentHP <= hp - 10);
+        Assert.Equal(30, far.currentHP);
+
+        Tap(near.transform.position + Vector3.up);
+        for (int i = 0; i < 50 && !near.IsDead(); i++) Run("wait 0.1");
+        Assert.Contains("Enemy1Hud/HpBar(Clone) image (1.00, 0.00, 0.00, 1.00) fill 0.00", Show());
+        Assert.True(player.currentHP < 100);
+        Run("wait 3");
+        Assert.False(near.gameObject.activeSelf);
+        Run("wait 3");
+        Assert.True(near.gameObject.activeSelf);
+        Assert.Equal(30, near.currentHP);
+        Assert.True(Vector3.Distance(near.transform.position, new Vector3(-4, 0, 4)) < 0.5f);
+        Assert.Contains("Enemy1Hud/HpBar(Clone) image (1.00, 0.00, 0.00, 1.00) fill 1.00", Show());
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void EffectsShakeSpinScrollFadeAndExpire()
+    {
+        Start("EffectTest");
+        Run("tap 640 360");
+        GameObject hit = GameObject.Find("HitEffect(Clone)");
+        ParticleSystem particles = hit.GetComponentInChildren<ParticleSystem>();
+        Run("wait 0.1");
+        hit.GetComponent<EffectSettings>().IsVisible = false;
+        Run("wait 0.1");
+        Assert.False(particles.isPlaying);
+        hit.GetComponent<EffectSettings>().IsVisible = true;
+        Run("wait 0.1");
+        Assert.True(particles.isPlaying);
+        Run("tap 640 360");
+        Run("wait 1");
+        Assert.True(hit == null);
+        Assert.NotNull(GameObject.Find("BigHitEffect(Clone)"));
+
+        Transform cam = Camera.main.transform;
+        CameraShake shake = cam.gameObject.AddComponent<CameraShake>();
+        shake.shake = 0.05f;
+        Run("wait 0.02");
+        Assert.NotEqual(new Vector3(0, 1, -10), cam.position);
+        Run("wait 0.1");
+        Assert.Equal(new Vector3(0, 1, -10), cam.position);
+
+        GameObject enemy = new GameObject("Enemy");
+        EnemyShake enemyShake = enemy.AddComponent<EnemyShake>();
+        enemyShake.shake = 0.05f;
+        enemyShake.SetOriginalPos(new Vector3(1, 0, 5));
+        Run("wait 0.02");
+        Assert.NotEqual(new Vector3(1, 0, 5), enemy.transform.position);
+        Run("wait 0.1");
+        Assert.Equal(new Vector3(1, 0, 5), enemy.transform.position);
+
+        ObjectRotation missile = new GameObject("Missile").AddComponent<ObjectRotation>();
+        missile.thisType = ObjectRotation.ObjectType.Weapon;
+        Run("wait 0.1");
+        Assert.Equal(360 - 72, missile.transform.eulerAngles.y, 1);
+
+        Start("Logo");
+        Run("wait 7");
+        Material sky = GameObject.Find("SkyBackground").GetComponent<MeshRenderer>().material;
+        float offset = sky.mainTextureOffset.y;
+        Run("wait 1");
+        Assert.Equal(offset - 0.05f, sky.mainTextureOffset.y, 3);
+        Assert.Equal(0, Engine.Errors);
+    }
+}
