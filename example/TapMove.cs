@@ -1,5 +1,6 @@
 // Unity's part: the tap-to-move fight (scene TapMove) and the effect test scene (EffectTest).
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -38,11 +39,11 @@ public static class TapMove
         Build.Obj("MovePoint").tag = "MovePoint";
         Build.Obj("AttackPoint").tag = "AttackPoint";
 
-        Enemy(canvas, bar.gameObject, "Enemy1", new Vector3(-4, 0, 4), new Vector3(0, 0, 3), new Vector3(3, 0, 3));
-        Enemy(canvas, bar.gameObject, "Enemy2", new Vector3(3, 0, 8), new Vector3(-2, 0, 3), new Vector3(1, 0, 4));
+        AddEnemy(canvas, bar.gameObject, "Enemy1", new Vector3(-4, 0, 4), new Vector3(0, 0, 3), new Vector3(3, 0, 3));
+        AddEnemy(canvas, bar.gameObject, "Enemy2", new Vector3(3, 0, 8), new Vector3(-2, 0, 3), new Vector3(1, 0, 4));
     }
 
-    static void Enemy(Transform canvas, GameObject hpBar, string name, Vector3 first, params Vector3[] next)
+    static void AddEnemy(Transform canvas, GameObject hpBar, string name, Vector3 first, params Vector3[] next)
     {
         GameObject wayPoint = Build.Obj(name + "WayPoint", null, first);
         Marker(wayPoint.transform);
@@ -82,14 +83,14 @@ public static class TapMove
         g.AddComponent<BoxCollider>().size = size;
     }
 
-    /// <summary>A fighter: controller, effect manager with its "Hit" effect.</summary>
+    /// <summary>A fighter: its controller, and an effect manager with its hidden "Hit" effect.</summary>
     static GameObject Body(string name, Vector3 position)
     {
         GameObject g = Build.Obj(name, null, position);
         g.AddComponent<CharacterController>().center = Vector3.up;
         GameObject hit = Effect(g.transform, "Hit");
         hit.SetActive(false);
-        g.AddComponent<EffectManager>().effects = new System.Collections.Generic.List<Transform> { hit.transform };
+        g.AddComponent<EffectManager>().effects = new List<Transform> { hit.transform };
         return g;
     }
 
