@@ -20,10 +20,11 @@ public static class Game
         TapMove.Register();
     }
 
-    /// <summary>Setup, then the first scene loaded as the player would start it.</summary>
+    /// <summary>Setup, then the first scene loaded as the player would start it: the logo's kept managers first.</summary>
     public static void Start(string scene)
     {
         Setup();
+        if (scene != "Logo") Engine.LoadScene("Logo");
         Engine.LoadScene(scene);
     }
 }

@@ -518,9 +518,9 @@ public class DataSaveLoad
     /// <param name="slotNumber">Slot number.</param>
     public static void SaveDefenseOnOff(bool defenseOnOff, SkillSlot slotNumber)
     {
-        // One defense flag per slot, keyed "DEFENSE" plus the slot name; it loads as off until
-        // saved.
-        ES2.Save(defenseOnOff, "DEFENSE" + slotNumber.ToString());
+        // One defense flag per slot, keyed "DEFENSEOnOff" plus the slot name (apart from the DEFENSE
+        // skill number's key); it loads as off until saved.
+        ES2.Save(defenseOnOff, "DEFENSEOnOff" + slotNumber.ToString());
     }
 
     /// <summary>
@@ -531,7 +531,7 @@ public class DataSaveLoad
     public static bool LoadDefenseOnOff(SkillSlot slotNumber)
     {
         bool onOff = false;
-        string onOffKey = "DEFENSE" + slotNumber.ToString();
+        string onOffKey = "DEFENSEOnOff" + slotNumber.ToString();
         if (ES2.Exists(onOffKey)) {
             onOff = ES2.Load<bool>(onOffKey);
         }

@@ -133,14 +133,15 @@ public class GameOverUi : MonoBehaviour {
 	}
 	
 	private void NextStage(){
-		// After a step back, the flag is set, and the next clear replays the saved level instead
-		// of advancing.
+		// After a step back, the flag is set, and the next clear replays the saved level once
+		// instead of advancing.
 		bool isStageReplay = DataSaveLoad.LoadOverBackStage();
 		int tmpInGameStage = 0;
 		if( !isStageReplay ){
 			tmpInGameStage = DataSaveLoad.LoadDungeonLevel () + 1;
 		}else{
 			tmpInGameStage = DataSaveLoad.LoadDungeonLevel ();
+			DataSaveLoad.SaveOverBackStage (false);
 		}
 		// Stages cycle every 20. Remainders 1-5 map to BlizzardCanyon, 6-10 to DungeonRed, 11-15
 		// to RockCanyon, and 0 or 16-19 to DestructionRuins. For example, 27 gives 7, which is

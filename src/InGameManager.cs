@@ -226,7 +226,7 @@ public class InGameManager : InGameManagerDefine {
 	private void SaveDataBase()
 	{
 		DataSaveLoad.SaveCoinNumber(coin);
-		DataSaveLoad.SaveGoldKeyNumber(goldKey);
+		DataSaveLoad.SaveGoldKeyNumber(PropertyManager.instance.goldKey);
 	}
 	private void SkillReset()
 	{
