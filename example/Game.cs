@@ -24,6 +24,11 @@ public static class Game
     public static void Start(string scene)
     {
         Setup();
+        Open(scene);
+    }
+
+    public static void Open(string scene)
+    {
         if (scene != "Logo") Engine.LoadScene("Logo");
         Engine.LoadScene(scene);
     }

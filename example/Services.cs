@@ -1,5 +1,4 @@
 // Unity's part: the scene Login and the users list (UI/UserList) that talk to the game server.
-using System;
 using UnityEngine;
 
 public static class Services
@@ -10,15 +9,11 @@ public static class Services
         Build.Prefab("UI/UserList", UserList);
     }
 
-    /// <summary>The sign-up screen: SeverManager and the text it writes its state to, with the managers
-    /// that Logo keeps across scenes, so that OutGame runs after it when the game starts here.</summary>
+    /// <summary>The sign-up screen: SeverManager and the text it writes its state to.</summary>
     static void Login()
     {
         Transform canvas = Build.Canvas();
         Build.Obj("SeverManager").AddComponent<SeverManager>().messageText = Build.Label(canvas, "MessageText");
-        foreach (Type t in new[] { typeof(PropertyManager), typeof(AppQuitManager), typeof(DataManager), typeof(SingletonObject),
-            typeof(GooglePlayManager), typeof(GoogleAdMobManager), typeof(OfflineReward) })
-            Build.Obj(t.Name).AddComponent(t);
         Build.MainCamera(new Vector3(0, 1, -10), Vector3.zero);
     }
 

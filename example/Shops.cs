@@ -155,7 +155,7 @@ public static class Shops
     /// <summary>The town's managers (the top bar and base come up as in OutGame) with the difficulty screen and the mine list.</summary>
     static void DungeonSelectScene()
     {
-        Build.Obj("PropertyManager").AddComponent<PropertyManager>().titleShow = true;
+        PropertyManager.instance.titleShow = true;
         Town.OutGame();
         OutGameManager m = UnityEngine.Object.FindObjectOfType<OutGameManager>();
         UISceneDungeon d = Town.BackScreen<UISceneDungeon>("DungeonSelect");

@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Starts at a scene as the start command does.</summary>
-    protected void Start(string scene) => Engine.LoadScene(scene);
+    protected void Start(string scene) => Game.Open(scene);
 
     /// <summary>Runs one typed command; returns what it printed.</summary>
     protected string Run(string command)
