@@ -20,18 +20,16 @@ public static class Game
         TapMove.Register();
     }
 
-    /// <summary>Setup, then the first scene loaded as the player would start it.</summary>
+    /// <summary>Setup, then the first scene loaded as the player would start it: the logo's kept managers first.</summary>
     public static void Start(string scene)
     {
         Setup();
-        Load(scene);
+        Open(scene);
     }
 
-    /// <summary>Loads the first scene. A scene other than the start scenes Logo and Login (which hold them) finds the
-    /// objects Logo keeps across loads, as after a pass through Logo.</summary>
-    public static void Load(string scene)
+    public static void Open(string scene)
     {
-        if (scene != "Logo" && scene != "Login") Engine.LoadScene("Logo");
+        if (scene != "Logo") Engine.LoadScene("Logo");
         Engine.LoadScene(scene);
     }
 }
