@@ -57,6 +57,10 @@ public static class Battle
         SpawnPoint(EnemySpawnTrigger.SpawnDir.Left, -3);
         SpawnPoint(EnemySpawnTrigger.SpawnDir.Center, 0);
         PlayerObject();
+        GameObject view = Build.Obj("ViewTrigger");
+        view.tag = "ViewTrigger";
+        view.AddComponent<ViewTrigger>();
+        Box(view, new Vector3(12, 4, 32), true).center = new Vector3(0, 2, 4);
         return m;
     }
 
@@ -76,7 +80,7 @@ public static class Battle
         return g.transform;
     }
 
-    static BoxCollider Box(GameObject g, Vector3 size, bool trigger)
+    public static BoxCollider Box(GameObject g, Vector3 size, bool trigger)
     {
         BoxCollider b = g.AddComponent<BoxCollider>();
         b.center = new Vector3(0, size.y / 2, 0);
@@ -118,6 +122,7 @@ public static class Battle
         e.enemyDropSetting = new EnemyDrop { minCoin = 5, maxCoin = 10, exp = 10 };
         g.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
         g.AddComponent<AudioSource>();
+        Build.Obj("Model", g.transform).AddComponent<EnemyShake>();
         Animator a = g.AddComponent<Animator>();
         a.AddClip("Idle", 1, true);
         a.AddClip("Attack", 0.5f, false, "Idle", (0.3f, "TargetAttack"));
@@ -135,7 +140,7 @@ public static class Battle
         return g;
     }
 
-    static GameObject Hidden(GameObject g)
+    public static GameObject Hidden(GameObject g)
     {
         g.SetActive(false);
         return g;

@@ -74,6 +74,19 @@ public static class Build
         return g.AddComponent<Camera>();
     }
 
+    /// <summary>An effect of the effects pack: its settings, a sound that follows the sound option, particles that fade with it.</summary>
+    public static GameObject Effect(Transform parent, string name)
+    {
+        GameObject g = Obj(name, parent);
+        g.AddComponent<EffectSettings>();
+        g.AddComponent<AudioSource>();
+        g.AddComponent<EffectSoundOnOff>();
+        GameObject p = Obj("Particles", g.transform);
+        p.AddComponent<ParticleSystem>();
+        p.AddComponent<FadeInOutParticles>();
+        return g;
+    }
+
     /// <summary>Missing art: an empty object registered under that Resources path.</summary>
     public static void Blank(string path) => Resources.Register(path, () => new GameObject());
 

@@ -88,7 +88,7 @@ public static class TapMove
     {
         GameObject g = Build.Obj(name, null, position);
         g.AddComponent<CharacterController>().center = Vector3.up;
-        GameObject hit = Effect(g.transform, "Hit");
+        GameObject hit = Build.Effect(g.transform, "Hit");
         hit.SetActive(false);
         g.AddComponent<EffectManager>().effects = new List<Transform> { hit.transform };
         return g;
@@ -101,19 +101,6 @@ public static class TapMove
         a.AddClip("Idle", 1, true);
         foreach (CharacterState s in Enum.GetValues<CharacterState>()) a.AddTransition("state", (int)s, s.ToString());
         return a;
-    }
-
-    /// <summary>An effect of the effects pack: its settings, a sound that follows the sound option, particles that fade with it.</summary>
-    static GameObject Effect(Transform parent, string name)
-    {
-        GameObject g = Build.Obj(name, parent);
-        g.AddComponent<EffectSettings>();
-        g.AddComponent<AudioSource>();
-        g.AddComponent<EffectSoundOnOff>();
-        GameObject p = Build.Obj("Particles", g.transform);
-        p.AddComponent<ParticleSystem>();
-        p.AddComponent<FadeInOutParticles>();
-        return g;
     }
 
     /// <summary>The scene's prefab assets: kept under an inactive root, so they never wake; copies of them do.</summary>
@@ -129,7 +116,7 @@ public static class TapMove
     {
         Build.MainCamera(new Vector3(0, 1, -10), Vector3.zero);
         Transform prefabs = Prefabs();
-        GameObject[] effects = { Effect(prefabs, "HitEffect"), Effect(prefabs, "BigHitEffect") };
+        GameObject[] effects = { Build.Effect(prefabs, "HitEffect"), Build.Effect(prefabs, "BigHitEffect") };
         for (int i = 0; i < effects.Length; i++) effects[i].AddComponent<TimeToDestroy>().destroyTime = i + 1;
         Build.Obj("EffectTest").AddComponent<EffectTest>().effects = effects;
     }

@@ -215,6 +215,10 @@ public class InGameManager : InGameManagerDefine {
 				break;
 			case GameMapType.Mimic:
 				popupUi = Instantiate (Resources.Load ("UI/GameClearUiMimic")) as GameObject;
+				if(DataSaveLoad.LoadClearMimicDungeonNumber() < DataSaveLoad.LoadMimicDungeonLevel())
+				{
+					DataSaveLoad.SaveClearMimicDungeonNumber(DataSaveLoad.LoadMimicDungeonLevel());
+				}
 				break;
 			}
 
