@@ -157,12 +157,14 @@ public static class Battle
         g.AddComponent<LinearMove>().moveSpeed = speed;
     }
 
-    /// <summary>The player's missile: it flies straight while its model spins.</summary>
+    /// <summary>The player's missile: it flies straight while its model spins, shown while it is in view.</summary>
     static GameObject PlayerMissile()
     {
         GameObject g = Build.Obj("Weapon");
         Missile(g, NPCType.Player, 15);
-        Build.Obj("Model", g.transform).AddComponent<ObjectRotation>().thisType = ObjectRotation.ObjectType.Weapon;
+        GameObject model = Build.Obj("Model", g.transform);
+        model.AddComponent<ObjectRotation>().thisType = ObjectRotation.ObjectType.Weapon;
+        g.AddComponent<ObjectOnOff>().targetObject = model;
         return g;
     }
 
