@@ -41,7 +41,7 @@ public class TapMoveEffectsTest : GameTest
         for (int i = 0; i < 50 && !near.IsDead(); i++) Run("wait 0.1");
         Assert.Contains("Enemy1Hud/HpBar(Clone) image (1.00, 0.00, 0.00, 1.00) fill 0.00", Show());
         Assert.True(player.currentHP < 100);
-        Run("wait 3");
+        Run("wait 3.1");
         Assert.False(near.gameObject.activeSelf);
         Run("wait 3");
         Assert.True(near.gameObject.activeSelf);

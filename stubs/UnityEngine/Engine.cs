@@ -220,7 +220,11 @@ namespace UnityEngine
             try { copy = CopyObjects(source, null, map); }
             finally { BuildingAsset = asset; }
             foreach (var pair in map.ToList())
-                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map);
+                if (pair.Key is Component from && !(from is Transform))
+                {
+                    CopyFields(from, pair.Value, map);
+                    if (from is MonoBehaviour fb) ((MonoBehaviour)pair.Value).enabledValue = fb.enabledValue;
+                }
             copy.name = source.name + "(Clone)";
             if (position.HasValue) copy.transform.localPosition = position.Value;
             if (rotation.HasValue) copy.transform.localRotation = rotation.Value;
@@ -377,12 +381,15 @@ namespace UnityEngine
                 }
                 object y = top.Current;
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-                if (y is Coroutine inner && inner.done) continue;
+                if (y is Coroutine inner) { if (inner.done) continue; inner.continuation = c; }
                 c.waitingFor = y ?? (object)Time.frameCount;
-                if (y is WaitForSeconds w) c.resumeAt = (float)(Now + w.seconds);
+                if (y is WaitForSeconds w) c.resumeAt = Now + w.seconds;
                 return;
             }
             c.owner.coroutines.Remove(c);
+            // A coroutine waiting on this one carries on in the same frame, as in Unity.
+            Coroutine k = c.continuation;
+            if (c.stack.Count == 0 && k != null && !k.done && k.waitingFor == c && k.owner.isActiveAndEnabled) Step(k);
         }
 
         static bool Ready(Coroutine c)

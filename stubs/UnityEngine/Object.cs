@@ -170,19 +170,20 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal MonoBehaviour owner;
         internal object waitingFor;
-        internal float resumeAt;
+        internal double resumeAt;
+        internal Coroutine continuation;
         internal bool done;
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal readonly List<(string method, float at)> invokes = new List<(string, float)>();
+        internal readonly List<(string method, double at)> invokes = new List<(string, double)>();
         internal bool awoken, started;
 
         public static void print(object message) => Debug.Log(message);
 
-        public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time));
+        public void Invoke(string methodName, float time) => invokes.Add((methodName, Engine.Now + time));
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
         public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);

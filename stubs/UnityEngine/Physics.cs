@@ -149,7 +149,7 @@ namespace UnityEngine
                     Send(pair.Item2, "OnTriggerExit", pair.Item1);
                 }
             foreach (var pair in now)
-                if (touching.Add(pair) && pair.Item1.Live && pair.Item2.Live)
+                if (pair.Item1.Live && pair.Item2.Live && touching.Add(pair))
                 {
                     Send(pair.Item1, "OnTriggerEnter", pair.Item2);
                     if (pair.Item2.Live && pair.Item1.Live) Send(pair.Item2, "OnTriggerEnter", pair.Item1);
