@@ -47,8 +47,7 @@ public static class Battle
         m.gameStageInfo = new GameStageInfo { gameMapType = mapType };
         m.mimicDungeon = mapType == GameMapType.Mimic;
         m.getCanvas = canvas;
-        m.BGM = Build.Obj("BGM");
-        m.BGM.AddComponent<AudioSource>().loop = true;
+        m.BGM = Build.Bgm();
         m.StartDelayTime = 1;
         m.spawnEnemyMax = 3;
         m.spawnList = new SpawnList();
@@ -98,7 +97,7 @@ public static class Battle
         p.getEnemys = new List<Transform>();
         p.ability = new PlayerAbility { Hp = 100, Mp = 50 };
         p.skillInfo = new PlaySkill();
-        p.playerSounds = new PlayerSounds { attackSound = new[] { new AudioClip() }, dieSound = new AudioClip() };
+        p.playerSounds = Build.Sounds();
         g.AddComponent<AudioSource>();
         p.playAnimator = g.AddComponent<Animator>();
         p.playAnimator.AddClip("Idle", 1, true);
@@ -132,17 +131,11 @@ public static class Battle
         a.AddTransition("Motion", 3, "Die");
         e.firePoint = Build.Obj("FirePoint", g.transform, new Vector3(0, 1, 0)).transform;
         e.arrowPoint = Build.Obj("ArrowPoint", g.transform, new Vector3(0, 1, 0)).transform;
-        e.resourcesLoadSetting.whiteBoom = Hidden(Build.Obj("WhiteBoom", g.transform));
-        e.resourcesLoadSetting.tapEffect = Hidden(Build.Obj("TapEffect", g.transform));
-        GameObject shot = Hidden(Build.Obj("AttackObject", g.transform, new Vector3(0, 1, 0)));
+        e.resourcesLoadSetting.whiteBoom = Build.Hidden(Build.Obj("WhiteBoom", g.transform));
+        e.resourcesLoadSetting.tapEffect = Build.Hidden(Build.Obj("TapEffect", g.transform));
+        GameObject shot = Build.Hidden(Build.Obj("AttackObject", g.transform, new Vector3(0, 1, 0)));
         Missile(shot, NPCType.Enemy, 10);
         e.enemyAttackSetting = new AttackSetting { attackDamage = 10, attackDelay = new[] { 2f, 3f }, attackObject = shot, skillObject = new GameObject[0] };
-        return g;
-    }
-
-    public static GameObject Hidden(GameObject g)
-    {
-        g.SetActive(false);
         return g;
     }
 
@@ -231,13 +224,13 @@ public static class Battle
         o.thisOverState = state;
         Build.Label(p, "Title", title);
         o.stageGetGoin = Build.Label(p, "StageGetCoin");
-        o.exitButton = Hidden(Build.Button(p, "ExitButton", o, "ExitButtonClick").gameObject);
-        o.replayButton = Hidden(Build.Button(p, "ReplayButton", o, "ReplayButtonClick").gameObject);
-        o.nextButton = Hidden(Build.Button(p, "NextButton", o, next).gameObject);
-        o.showAdsButtonCoin = Hidden(Build.Button(p, "ShowAdsButtonCoin", o, "ShowAdsButtonClickCoin").gameObject);
-        o.showAdsButtonExp = Hidden(Build.Button(p, "ShowAdsButtonExp", o, "ShowAdsButtonClickExp").gameObject);
-        o.adsCoinIcon = Hidden(Build.Picture(p, "AdsCoinIcon").gameObject);
-        o.adsExpIcon = Hidden(Build.Picture(p, "AdsExpIcon").gameObject);
+        o.exitButton = Build.Hidden(Build.Button(p, "ExitButton", o, "ExitButtonClick"));
+        o.replayButton = Build.Hidden(Build.Button(p, "ReplayButton", o, "ReplayButtonClick"));
+        o.nextButton = Build.Hidden(Build.Button(p, "NextButton", o, next));
+        o.showAdsButtonCoin = Build.Hidden(Build.Button(p, "ShowAdsButtonCoin", o, "ShowAdsButtonClickCoin"));
+        o.showAdsButtonExp = Build.Hidden(Build.Button(p, "ShowAdsButtonExp", o, "ShowAdsButtonClickExp"));
+        o.adsCoinIcon = Build.Hidden(Build.Picture(p, "AdsCoinIcon"));
+        o.adsExpIcon = Build.Hidden(Build.Picture(p, "AdsExpIcon"));
         o.adsCoinText = Build.Label(p, "AdsCoinText");
         o.adsExpText = Build.Label(p, "AdsExpText");
         return o.gameObject;

@@ -87,6 +87,26 @@ public static class Build
         return g;
     }
 
+    /// <summary>An object that starts hidden.</summary>
+    public static GameObject Hidden(GameObject g)
+    {
+        g.SetActive(false);
+        return g;
+    }
+
+    public static GameObject Hidden(Component c) => Hidden(c.gameObject);
+
+    /// <summary>The looping background music object a scene's manager switches with the sound option.</summary>
+    public static GameObject Bgm()
+    {
+        GameObject bgm = Obj("BGM");
+        bgm.AddComponent<AudioSource>().loop = true;
+        return bgm;
+    }
+
+    public static PlayerSounds Sounds() =>
+        new PlayerSounds { attackSound = new[] { new AudioClip { name = "Swing" } }, dieSound = new AudioClip { name = "Die" } };
+
     /// <summary>Missing art: an empty object registered under that Resources path.</summary>
     public static void Blank(string path) => Resources.Register(path, () => new GameObject());
 

@@ -14,7 +14,7 @@ public static class Fishing
         Build.MainCamera(new Vector3(0, 3, -8), new Vector3(15, 0, 0));
         FishingManager m = Build.Obj("FishingManager").AddComponent<FishingManager>();
         m.getCanvas = canvas;
-        m.BGM = Mining.Bgm();
+        m.BGM = Build.Bgm();
 
         FishingPlayUi play = Build.Ui("PlayUI", canvas).AddComponent<FishingPlayUi>();
         Build.Picture(play.transform, "FoodIcon");
@@ -34,7 +34,7 @@ public static class Fishing
 
         FishingPlayer p = Build.Obj("FishingPlayer").AddComponent<FishingPlayer>();
         p.gameObject.AddComponent<AudioSource>();
-        p.playerSounds = Mining.Sounds();
+        p.playerSounds = Build.Sounds();
         p.cork = cork.gameObject;
         Animator a = p.playAnimator = p.gameObject.AddComponent<Animator>();
         a.AddClip("FishingIdle", 1, true);

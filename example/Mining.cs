@@ -20,7 +20,7 @@ public static class Mining
         Build.MainCamera(new Vector3(0, 1.5f, -9), new Vector3(10, 0, 0)).gameObject.AddComponent<CameraShake>();
         DigManager m = Build.Obj("DigManager").AddComponent<DigManager>();
         m.getCanvas = canvas;
-        m.BGM = Bgm();
+        m.BGM = Build.Bgm();
 
         DigPlayUi play = Build.Ui("PlayUI", canvas).AddComponent<DigPlayUi>();
         Transform t = play.transform;
@@ -37,20 +37,20 @@ public static class Mining
         DigOverUi over = Build.Ui("OverUI", canvas).AddComponent<DigOverUi>();
         t = over.transform;
         over.stageGetGoin = Build.Label(t, "StageGetGoin");
-        over.replayButton = Hidden(Build.Button(t, "ReplayButton", over, "ReplayButtonClick"));
-        over.exitButton = Hidden(Build.Button(t, "ExitButton", over, "ExitButtonClick"));
-        over.showAdsButtonCoin = Hidden(Build.Button(t, "ShowAdsButtonCoin", over, "ShowAdsButtonClickCoin"));
-        over.showAdsButtonExp = Hidden(Build.Button(t, "ShowAdsButtonExp", over, "ShowAdsButtonClickExp"));
-        over.adsCoinIcon = Hidden(Build.Picture(t, "AdsCoinIcon"));
+        over.replayButton = Build.Hidden(Build.Button(t, "ReplayButton", over, "ReplayButtonClick"));
+        over.exitButton = Build.Hidden(Build.Button(t, "ExitButton", over, "ExitButtonClick"));
+        over.showAdsButtonCoin = Build.Hidden(Build.Button(t, "ShowAdsButtonCoin", over, "ShowAdsButtonClickCoin"));
+        over.showAdsButtonExp = Build.Hidden(Build.Button(t, "ShowAdsButtonExp", over, "ShowAdsButtonClickExp"));
+        over.adsCoinIcon = Build.Hidden(Build.Picture(t, "AdsCoinIcon"));
         over.adsCoinText = Build.Label(over.adsCoinIcon.transform, "AdsCoinText");
-        over.adsExpIcon = Hidden(Build.Picture(t, "AdsExpIcon"));
+        over.adsExpIcon = Build.Hidden(Build.Picture(t, "AdsExpIcon"));
         over.adsExpText = Build.Label(over.adsExpIcon.transform, "AdsExpText");
-        m.overUI = Hidden(over);
+        m.overUI = Build.Hidden(over);
 
         DigPlayer p = Build.Obj("DigPlayer", null, new Vector3(0, 0, -6.5f)).AddComponent<DigPlayer>();
         p.pickaxePoint = Build.Obj("PickaxePoint", p.transform, new Vector3(0.4f, 1, 0)).transform;
         p.gameObject.AddComponent<AudioSource>();
-        p.playerSounds = Sounds();
+        p.playerSounds = Build.Sounds();
         p.playAnimator = p.gameObject.AddComponent<Animator>();
         p.playAnimator.AddClip("Idle", 1, true);
         p.playAnimator.AddClip("Attack", 0.5f, false, "Idle", (0.1f, "TargetEnemyAttack"));
@@ -66,7 +66,7 @@ public static class Mining
         c.thisDigTyep = type;
         c.dropGemMin = dropMin;
         c.dropGemMax = dropMax;
-        c.fragmentEffect = Hidden(Build.Obj("FragmentEffect", c.transform).AddComponent<ParticleSystem>());
+        c.fragmentEffect = Build.Hidden(Build.Obj("FragmentEffect", c.transform).AddComponent<ParticleSystem>());
         c.destroyEffect = Build.Obj("DestroyEffect");
         c.destroyEffect.AddComponent<ParticleSystem>();
         return c.gameObject;
@@ -78,22 +78,6 @@ public static class Mining
         T pause = Build.Ui("PauseUI", canvas).AddComponent<T>();
         Build.Button(pause.transform, "PlayButton", pause, "PlayButtonClick");
         Build.Button(pause.transform, "ExitButton", pause, "ExitButtonClick");
-        return Hidden(pause);
-    }
-
-    public static GameObject Bgm()
-    {
-        GameObject bgm = Build.Obj("BGM");
-        bgm.AddComponent<AudioSource>().loop = true;
-        return bgm;
-    }
-
-    public static PlayerSounds Sounds() =>
-        new PlayerSounds { attackSound = new[] { new AudioClip { name = "Swing" } }, dieSound = new AudioClip { name = "Die" } };
-
-    static GameObject Hidden(Component c)
-    {
-        c.gameObject.SetActive(false);
-        return c.gameObject;
+        return Build.Hidden(pause);
     }
 }

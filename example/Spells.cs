@@ -59,7 +59,7 @@ public static class Spells
     static void Body(Component c) => c.gameObject.AddComponent<Rigidbody>().useGravity = false;
 
     /// <summary>The hidden "Explosion" child that a shot sets free where it lands.</summary>
-    static GameObject Explosion(Component shot) => Battle.Hidden(Build.Obj("Explosion", shot.transform));
+    static GameObject Explosion(Component shot) => Build.Hidden(Build.Obj("Explosion", shot.transform));
 
     /// <summary>An explosion that hits once, for 0.2 s, and then fades.</summary>
     static void Blast(GameObject g, float spellPower)
@@ -77,7 +77,7 @@ public static class Spells
         s.spellPower = 3;
         s.handOnTime = 0.5f;
         Sphere(s, 2, false);
-        s.hand = Battle.Hidden(Build.Obj("Hand", s.transform));
+        s.hand = Build.Hidden(Build.Obj("Hand", s.transform));
         return s.gameObject;
     }
 
@@ -188,12 +188,12 @@ public static class Spells
         Transform p = o.transform;
         Build.Label(p, "Title", title);
         o.stageGetGoin = Build.Label(p, "StageGetCoin");
-        o.exitButton = Battle.Hidden(Build.Button(p, "ExitButton", o, "ExitButtonClick").gameObject);
-        o.replayButton = Battle.Hidden(Build.Button(p, "ReplayButton", o, "ReplayButtonClick").gameObject);
-        o.showAdsButtonCoin = Battle.Hidden(Build.Button(p, "ShowAdsButtonCoin", o, "ShowAdsButtonClickCoin").gameObject);
-        o.showAdsButtonExp = Battle.Hidden(Build.Button(p, "ShowAdsButtonExp", o, "ShowAdsButtonClickExp").gameObject);
-        o.adsCoinIcon = Battle.Hidden(Build.Picture(p, "AdsCoinIcon").gameObject);
-        o.adsExpIcon = Battle.Hidden(Build.Picture(p, "AdsExpIcon").gameObject);
+        o.exitButton = Build.Hidden(Build.Button(p, "ExitButton", o, "ExitButtonClick"));
+        o.replayButton = Build.Hidden(Build.Button(p, "ReplayButton", o, "ReplayButtonClick"));
+        o.showAdsButtonCoin = Build.Hidden(Build.Button(p, "ShowAdsButtonCoin", o, "ShowAdsButtonClickCoin"));
+        o.showAdsButtonExp = Build.Hidden(Build.Button(p, "ShowAdsButtonExp", o, "ShowAdsButtonClickExp"));
+        o.adsCoinIcon = Build.Hidden(Build.Picture(p, "AdsCoinIcon"));
+        o.adsExpIcon = Build.Hidden(Build.Picture(p, "AdsExpIcon"));
         o.adsCoinText = Build.Label(p, "AdsCoinText");
         o.adsExpText = Build.Label(p, "AdsExpText");
         return o.gameObject;

@@ -88,8 +88,7 @@ public static class TapMove
     {
         GameObject g = Build.Obj(name, null, position);
         g.AddComponent<CharacterController>().center = Vector3.up;
-        GameObject hit = Build.Effect(g.transform, "Hit");
-        hit.SetActive(false);
+        GameObject hit = Build.Hidden(Build.Effect(g.transform, "Hit"));
         g.AddComponent<EffectManager>().effects = new List<Transform> { hit.transform };
         return g;
     }
@@ -104,12 +103,7 @@ public static class TapMove
     }
 
     /// <summary>The scene's prefab assets: kept under an inactive root, so they never wake; copies of them do.</summary>
-    static Transform Prefabs()
-    {
-        GameObject g = Build.Obj("Prefabs");
-        g.SetActive(false);
-        return g.transform;
-    }
+    static Transform Prefabs() => Build.Hidden(Build.Obj("Prefabs")).transform;
 
     /// <summary>Each tap spawns the next effect; each removes itself after its time.</summary>
     static void EffectTestScene()

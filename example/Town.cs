@@ -42,8 +42,7 @@ public static class Town
         OutGameManager m = Build.Obj("OutGameManager").AddComponent<OutGameManager>();
         m.getCanvas = canvas;
         m.campSpawn = OutGameManager.CampLevel.Camp1;
-        m.BGM = Build.Obj("BGM");
-        m.BGM.AddComponent<AudioSource>().loop = true;
+        m.BGM = Build.Bgm();
         m.snowEffect = Build.Obj("SnowEffect");
         m.snowEffect.AddComponent<ParticleSystem>();
         GameObject sky = Build.Obj("SkyBackground", null, new Vector3(0, 5, 20));
