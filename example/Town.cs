@@ -27,10 +27,10 @@ public static class Town
         Build.Obj("PropertyManager").AddComponent<PropertyManager>();
         Build.Obj("AppQuitManager").AddComponent<AppQuitManager>();
         Build.Obj("DataManager").AddComponent<DataManager>();
-        Build.Obj("SingletonObject").AddComponent<SingletonObject>();
-        Build.Obj("GooglePlayManager").AddComponent<GooglePlayManager>();
+        Transform kept = Build.Obj("SingletonObject").AddComponent<SingletonObject>().transform;
+        Build.Obj("GooglePlayManager", kept).AddComponent<GooglePlayManager>();
         Build.Obj("GoogleAdMobManager").AddComponent<GoogleAdMobManager>();
-        Build.Obj("OfflineReward").AddComponent<OfflineReward>();
+        Build.Obj("OfflineReward", kept).AddComponent<OfflineReward>();
         Build.MainCamera(new Vector3(0, 1, -10), Vector3.zero);
     }
 

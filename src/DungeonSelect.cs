@@ -71,8 +71,6 @@ public class DungeonSelect : MonoBehaviour {
     {
         if (thisDungeonType == DungeonType.Nomal)
         {
-            // Only normal stages honour the lock; treasure and mine entry depend only on having a
-            // key or pickaxe.
             if (buttonUnLock)
             {
                 // 선택된 색인 찾아서 해당 씬 보내기 
@@ -87,7 +85,7 @@ public class DungeonSelect : MonoBehaviour {
         else if (thisDungeonType.Equals(DungeonType.Mimic))
         {
             // MimicGoldKey 확인
-            if (0 < PropertyManager.instance.goldKey)
+            if (buttonUnLock && 0 < PropertyManager.instance.goldKey)
             {
                 // 사용 1번 감소 
                 PropertyManager.instance.goldKey -=1;
@@ -103,7 +101,7 @@ public class DungeonSelect : MonoBehaviour {
         }else if (thisDungeonType == DungeonType.Mine)
         {
             // 해금 확인 내부 로직
-            if (0 < PropertyManager.instance.pickaxe)
+            if (buttonUnLock && 0 < PropertyManager.instance.pickaxe)
             {
                 PropertyManager.instance.pickaxe-= 1;
                 OutGameManager.instance.DungeonLoad(transform.name);

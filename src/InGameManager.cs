@@ -126,9 +126,15 @@ public class InGameManager : InGameManagerDefine {
 
 	private void PageTextUpdate(int min, int max)
 	{
+		if (getPageText != null) {
+			getPageText.text = min.ToString () + " / " + max.ToString ();
+		}
 	}
 	private void WaveTextUpdate(int changeNumber)
 	{
+		if (getWaveText != null) {
+			getWaveText.text = (changeNumber + 1).ToString () + " / " + maxWave.ToString ();
+		}
 	}
 	public int ReturnWaveInfo()
 	{

@@ -31,6 +31,9 @@ public class SeverManager : MonoBehaviour {
         if(www.error != null)
             messageText.text = "Server error !!";
         else
+        {
+            createdTime = www.text;
             LoadScene.SceneLoad("OutGame");
+        }
     }
 }

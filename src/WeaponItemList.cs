@@ -161,7 +161,7 @@ public class WeaponItemList : MonoBehaviour {
     }
 
     /// <summary>
-    /// Level rises before the new cost is worked out, and that new cost is what ItemBuy charges.
+    /// ItemBuy charges the shown cost; then the level rises and the new cost is worked out.
     /// </summary>
     public void UpGrade()
     {
@@ -171,6 +171,7 @@ public class WeaponItemList : MonoBehaviour {
         //업그레이드 결제
         if (upgradeCost <= PropertyManager.instance.coin)
         {
+            OutGameManager.instance.ItemBuy(upgradeCost);
             upgradeLevel++;
             UpgradePowerUpdate();
 
@@ -190,7 +191,6 @@ public class WeaponItemList : MonoBehaviour {
             upgradeCost += (upgradeCost * upgradeLevel);
             upgradeText.text = upgradeCost.ToString();
             ES2.Save(upgradeLevel, weaponName + "UpgradeLevel");
-            OutGameManager.instance.ItemBuy(upgradeCost);
         }
     }
 

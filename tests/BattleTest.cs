@@ -30,6 +30,7 @@ public class BattleTest : GameTest
         Run("wait 3.6");
         Player p = Player.instance;
         Assert.Equal(2, p.getEnemys.Count);
+        Assert.Equal(("1 / 2", "1 / 2"), (TextOf("WaveInfo"), TextOf("PageInfo")));
         Assert.Same(p.getEnemys[0], p.targetEnemy);
         Enemy first = p.getEnemys[0].GetComponent<Enemy>();
         // Enemy HP 2 × 2 × level 3; one missile: 80 % of (weapon 5 + level 1 + ring 5).
@@ -51,6 +52,9 @@ public class BattleTest : GameTest
         Assert.Equal(20f, DataSaveLoad.LoadUserExp());
         Assert.Equal(16, DataSaveLoad.LoadCoinNumber());
         Assert.Equal("16", TextOf("CoinInfo"));
+        // The boss page comes next.
+        Run("wait 4");
+        Assert.Equal(("1 / 2", "2 / 2"), (TextOf("WaveInfo"), TextOf("PageInfo")));
         Assert.Equal(0, Engine.Errors);
     }
 

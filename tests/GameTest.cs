@@ -31,7 +31,6 @@ public abstract class GameTest : IDisposable
     }
 
     protected string Show() => Commands.Show();
-    protected string Printed => output.ToString();
 
     /// <summary>The Text on the only active object of that path.</summary>
     protected string TextOf(string path) => Commands.Find(path).GetComponent<UnityEngine.UI.Text>().text;

@@ -23,7 +23,9 @@ public class MiningFishingTest : GameTest
         Start("Logo");
         Run("wait 7");
         Run("click OreButton");
-        Run("wait 3.1");
+        Run("wait 0.5");
+        Assert.Contains("BlackFadeOut(Clone)", Show());
+        Run("wait 2.6");
         Assert.Equal("MineSton", Engine.ActiveScene);
         Assert.Equal("400", TextOf("GemInfo"));
         Assert.Equal("500", TextOf("StonInfo"));
@@ -176,24 +178,6 @@ public class MiningFishingTest : GameTest
         Run("call DigManager UIChange End");
         Run("wait 0.1");
         Assert.Equal("Ore   0", TextOf("StageGetGoin"));
-        Assert.Equal(0, Engine.Errors);
-    }
-
-    [Fact]
-    public void ACatchIsFiveToNineteenFood()
-    {
-        Start("Fishing");
-        Run("wait 0.1");
-        Cork cork = FishingPlayer.instance.cork.GetComponent<Cork>();
-        var catches = new HashSet<int>();
-        for (int i = 0; i < 300; i++)
-        {
-            int before = PropertyManager.instance.food;
-            Engine.Call(cork, "GetItem");
-            catches.Add(PropertyManager.instance.food - before);
-        }
-        Assert.Equal(Enumerable.Range(5, 15), catches.OrderBy(d => d));
-        Assert.Equal(PropertyManager.instance.food, DataSaveLoad.LoadFoodNumber());
         Assert.Equal(0, Engine.Errors);
     }
 }

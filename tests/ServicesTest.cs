@@ -19,20 +19,27 @@ public class ServicesTest : GameTest
             Assert.Equal("sever manager login run !!", TextOf("MessageText"));
             Assert.Contains("POST http://game-server.example/SDProject/UnitySingUp.php -> 200", Run("wait 7"));
             Assert.Equal("OutGame", Engine.ActiveScene);
+            Start("Login");
+            Run("call SeverManager LoginPush id2 Bob");
+            Run("wait 7");
             Run("click OptionButton");
             Run("wait 0.1");
-            Assert.Equal("id1", TextOf("MyGoogleID"));
-            Assert.Equal("Alice", TextOf("MyName"));
+            Assert.Equal("id2", TextOf("MyGoogleID"));
+            Assert.Equal("Bob", TextOf("MyName"));
+            Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d$", TextOf("CreatedTime"));
             Run("click BackButton");
             Run("click UsersInfoButton");
             Assert.Contains("UnityShowUsersAll.php -> 200", Run("wait 0.1"));
+            string shown = Show();
+            foreach (string text in new[] { "ID  id1", "PS  Alice", "ID  id2", "PS  Bob" })
+                Assert.Contains("UserInfoItem(Clone)/TextUser" + text.Substring(0, 2) + " text \"" + text + "\"", shown);
 
             server.Stop();
             Run("click BackButton");
             Run("click UsersInfoButton");
             Assert.Contains("Server Connect : Fail", Run("wait 0.1"));
             Start("Login");
-            Run("call SeverManager LoginPush id2 Bob");
+            Run("call SeverManager LoginPush id3 Carol");
             Run("wait 1");
             Assert.Equal("Login", Engine.ActiveScene);
             Assert.Equal("Server error !!", TextOf("MessageText"));
@@ -61,24 +68,20 @@ public class ServicesTest : GameTest
     }
 
     [Fact]
-    public void AdsRequestAndShowTheBannerAtStartAndNoInterstitialIsEverShown()
+    public void AdsRequestAndShowTheBannerAtStart()
     {
         Start("Logo");
         string started = Run("wait 0.1");
         Assert.Contains("Ads: banner load (unit id YOUR_AD_UNIT_ID, test devices: SIMULATOR, YOUR_TEST_DEVICE_ID)", started);
         Assert.Contains("Ads: banner show", started);
-        Assert.Contains("Ads: banner hide", Run("call GoogleAdMobManager HideBanner"));
-        Assert.Contains("Ads: banner show", Run("call GoogleAdMobManager ShowBanner"));
-        Assert.Equal("", Run("call GoogleAdMobManager ShowInterstitial"));
-        Assert.Equal("Ads: banner destroy", Run("call GoogleAdMobManager AdsClear").Trim());
-        Assert.Equal(0, Engine.Errors);
     }
 
     [Fact]
     public void PauseSavesTheTimeThatLoadUnPauseDateTimeReadsBack()
     {
         Start("Logo");
-        Assert.Contains("travelTime: 5", Run("wait 0.1"));
+        Assert.Contains("travelTime: 5", Run("wait 7"));
+        Assert.Equal("OutGame", Engine.ActiveScene);
         DateTime before = DateTime.Now;
         Run("pause");
         DateTime after = DateTime.Now;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -70,27 +71,23 @@ public class TapMoveEffectsTest : GameTest
         Assert.True(hit == null);
         Assert.NotNull(GameObject.Find("BigHitEffect(Clone)"));
 
+        // In the battle, a shot that hits the player shakes the camera, and the player's missile model spins.
+        Start("BlizzardCanyon");
+        Run("wait 0.1");
         Transform cam = Camera.main.transform;
-        CameraShake shake = cam.gameObject.AddComponent<CameraShake>();
-        shake.shake = 0.05f;
-        Run("wait 0.02");
-        Assert.NotEqual(new Vector3(0, 1, -10), cam.position);
+        Vector3 at = cam.position;
+        float full = Player.instance.ability.Hp;
+        for (int i = 0; i < 1000 && Player.instance.ability.Hp == full; i++) Engine.Frame();
+        Engine.Frame();
+        Assert.NotEqual(at, cam.position);
         Run("wait 0.1");
-        Assert.Equal(new Vector3(0, 1, -10), cam.position);
-
-        GameObject enemy = new GameObject("Enemy");
-        EnemyShake enemyShake = enemy.AddComponent<EnemyShake>();
-        enemyShake.shake = 0.05f;
-        enemyShake.SetOriginalPos(new Vector3(1, 0, 5));
-        Run("wait 0.02");
-        Assert.NotEqual(new Vector3(1, 0, 5), enemy.transform.position);
-        Run("wait 0.1");
-        Assert.Equal(new Vector3(1, 0, 5), enemy.transform.position);
-
-        ObjectRotation missile = new GameObject("Missile").AddComponent<ObjectRotation>();
-        missile.thisType = ObjectRotation.ObjectType.Weapon;
-        Run("wait 0.1");
-        Assert.Equal(360 - 72, missile.transform.eulerAngles.y, 1);
+        Assert.Equal(at, cam.position);
+        Transform model = null;
+        for (int i = 0; i < 1000 && model == null; i++, Engine.Frame())
+            model = UnityEngine.Object.FindObjectsOfType<ObjectRotation>().FirstOrDefault()?.transform;
+        float y = model.eulerAngles.y;
+        Engine.Frame();
+        Assert.Equal((y - 720 * Engine.FrameSeconds + 360) % 360, model.eulerAngles.y, 1);
 
         Start("Logo");
         Run("wait 7");

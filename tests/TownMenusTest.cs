@@ -28,27 +28,36 @@ public class TownMenusTest : GameTest
     [Fact]
     public void WeaponShopBuysSelectsAndUpgradesWithCoins()
     {
-        Town(() => DataSaveLoad.SaveCoinNumber(1000));
+        Town(() => { DataSaveLoad.SaveCoinNumber(409); ES2.Save(2, "28UpgradeLevel"); });
         Run("click WeaponButton");
         Run("wait 0.1");
         Assert.Equal("400", TextOf("Item 2/BuyCost"));
         Run("click Item 2/BuyButton");
-        Assert.Equal("600", TextOf("CoinText"));
-        Assert.Equal(600, DataSaveLoad.LoadCoinNumber());
+        Assert.Equal("9", TextOf("CoinText"));
+        Assert.Equal(9, DataSaveLoad.LoadCoinNumber());
         Assert.Equal((Weapon)3, DataSaveLoad.LoadWeaponName());
         Assert.Equal(Color.white, ColorOf("Item 2"));
         Assert.True(Shown("Item 2/UpGradeButton"));
+        // An upgrade charges the price shown, then shows the next one; without enough coins nothing changes.
+        Assert.Equal("6", TextOf("Item 2/UpGradeCost"));
         Run("click Item 2/UpGradeButton");
         Assert.Equal("Power 11\nUpgrade 1", TextOf("Item 2/PowerInfo"));
-        Assert.Equal("588", TextOf("CoinText"));
+        Assert.Equal("3", TextOf("CoinText"));
+        Assert.Equal("12", TextOf("Item 2/UpGradeCost"));
+        Run("click Item 2/UpGradeButton");
+        Assert.Equal("Power 11\nUpgrade 1", TextOf("Item 2/PowerInfo"));
         Run("click Item 6/BuyButton");
         Assert.Contains("This money is not enough", Run("click Item 4/BuyButton"));
-        Assert.Equal(588, DataSaveLoad.LoadCoinNumber());
+        Assert.Equal(3, DataSaveLoad.LoadCoinNumber());
         Assert.True(Shown("Item 4/BuyButton") && Shown("Item 6/LockImage"));
         Run("click Item 1");
         Assert.Equal(Weapon.Snow, DataSaveLoad.LoadWeaponName());
         Run("click MiddleButton");
         Run("wait 0.1");
+        // A saved upgrade level sets power and price.
+        Assert.Equal("Power 14\nUpgrade 2", TextOf("Item 1/PowerInfo"));
+        Assert.Equal("96", TextOf("Item 1/UpGradeCost"));
+        Assert.Equal("2560", TextOf("Item 3/BuyCost"));
         Run("click Item 1");
         Run("click BackButton");
         Run("click WeaponButton");
@@ -60,7 +69,7 @@ public class TownMenusTest : GameTest
     [Fact]
     public void ArmorShopBuysSelectsAndUpgradesWithStones()
     {
-        Town(() => DataSaveLoad.SaveStonNumber(200));
+        Town(() => { DataSaveLoad.SaveStonNumber(200); ES2.Save(2, "Helmet7UpgradeLevel"); });
         Run("click ArmorButton");
         Run("wait 0.1");
         Run("click Helmet 1/BuyButton");
@@ -76,6 +85,9 @@ public class TownMenusTest : GameTest
         Run("click Helmet 1");
         Assert.Equal(1, ES2.Load<int>("SelectHelmetNumber"));
         Assert.Equal(Color.gray, ColorOf("Helmet 2"));
+        Assert.Equal("Defence 50\nUpgrade 2", TextOf("Helmet 7/PowerInfo"));
+        Assert.Equal("714", TextOf("Helmet 7/BuyCost"));
+        Assert.Equal("138", TextOf("Helmet 7/UpGradeCost"));
         Run("click BootsButton");
         Run("wait 0.1");
         Assert.Equal("34", TextOf("Boots 1/BuyCost"));
@@ -85,7 +97,7 @@ public class TownMenusTest : GameTest
     [Fact]
     public void JewelryShopBuysSelectsAndUpgradesWithGems()
     {
-        Town(() => DataSaveLoad.SaveGemNumber(150));
+        Town(() => { DataSaveLoad.SaveGemNumber(150); ES2.Save(2, "Earring7UpgradeLevel"); });
         Run("click JewelryButton");
         Run("wait 0.1");
         Run("click Ring 1/BuyButton");
@@ -101,6 +113,9 @@ public class TownMenusTest : GameTest
         Run("click EarringButton");
         Run("wait 0.1");
         Assert.Equal("Health 20\nUpgrade 0", TextOf("Earring 2/PowerInfo"));
+        Assert.Equal("Health 168\nUpgrade 2", TextOf("Earring 7/PowerInfo"));
+        Assert.Equal("560", TextOf("Earring 7/BuyCost"));
+        Assert.Equal("108", TextOf("Earring 7/UpGradeCost"));
         Assert.Equal(28, DataSaveLoad.LoadGemNumber());
         Assert.Equal(0, Engine.Errors);
     }
@@ -173,6 +188,9 @@ public class TownMenusTest : GameTest
         Run("wait 0.1");
         Assert.False(Locked("DungeonMimic#2"));
         Assert.True(Locked("DungeonMimic#3"));
+        Run("click DungeonMimic#3");
+        Run("wait 3.1");
+        Assert.Equal((1, "OutGame"), (DataSaveLoad.LoadGoldKeyNumber(), Engine.ActiveScene));
         Run("click DungeonMimic#2");
         Run("click DungeonMimic#1");
         Assert.Equal(0, DataSaveLoad.LoadGoldKeyNumber());
@@ -192,10 +210,12 @@ public class TownMenusTest : GameTest
         Run("wait 0.1");
         Assert.Equal(Color.white, ColorOf("Difficulty 2"));
         Assert.Equal(Color.gray, ColorOf("Difficulty 1"));
-        Assert.False(Locked("DestructionRuins#5"));
         Assert.Equal("1", TextOf("PickaxeText"));
         Assert.False(Locked("MineSton#2"));
         Assert.True(Locked("MineSton#3"));
+        Run("click MineSton#3");
+        Run("wait 3.1");
+        Assert.Equal((1, "DungeonSelect"), (DataSaveLoad.LoadPickaxeNumber(), Engine.ActiveScene));
         Run("click MineSton#2");
         Assert.Equal(0, DataSaveLoad.LoadPickaxeNumber());
         Assert.Equal(2, DataSaveLoad.LoadMineLevel());
@@ -203,76 +223,21 @@ public class TownMenusTest : GameTest
         Assert.Equal(2, DataSaveLoad.LoadMineLevel());
         Run("wait 3.1");
         Assert.Equal("MineSton", Engine.ActiveScene);
-        Assert.Equal(0, Engine.Errors);
-    }
 
-    [Fact]
-    public void NormalEntryOpensUpToOnePastTheRecordAndLoadsItsScene()
-    {
+        // Normal entries open up to one past the record.
         DataSaveLoad.SaveClearDungeonNumber(6);
         Start("DungeonSelect");
         Run("wait 0.1");
-        Assert.Equal(Color.white, ColorOf("Difficulty 1"));
         Run("click DungeonRed#3");
         Assert.Equal(1, DataSaveLoad.LoadDungeonLevel());
         Run("click DungeonRed#2");
         Assert.Equal(7, DataSaveLoad.LoadDungeonLevel());
         Run("wait 3.1");
         Assert.Equal("DungeonRed", Engine.ActiveScene);
-    }
-
-    [Theory]
-    [InlineData("PlayButton", "RockCanyon")]
-    [InlineData("FishingButton", "Fishing")]
-    [InlineData("OreButton", "MineSton")]
-    public void BaseButtonsFadeOutAndLoadTheirScene(string button, string scene)
-    {
-        Town(() => DataSaveLoad.SaveDungeonLevel(12));
-        Run("click " + button);
-        Run("wait 0.5");
-        Assert.True(Shown("BlackFadeOut(Clone)"));
-        Run("wait 3");
-        Assert.Equal(scene, Engine.ActiveScene);
+        Assert.Equal(0, Engine.Errors);
     }
 
     // ---- the rules the jobs rest on ----
-
-    [Fact]
-    public void ShopPricesAndPowersFollowTheirFormulasAtAnUpgradedLevel()
-    {
-        Town(() =>
-        {
-            DataSaveLoad.SaveCoinNumber(1000);
-            ES2.Save(2, "28UpgradeLevel");
-            ES2.Save(2, "Helmet7UpgradeLevel");
-            ES2.Save(2, "Earring7UpgradeLevel");
-        });
-        Run("click WeaponButton");
-        Run("wait 0.1");
-        Run("click MiddleButton");
-        Run("wait 0.1");
-        Assert.Equal("Power 14\nUpgrade 2", TextOf("Item 1/PowerInfo"));
-        Assert.Equal("96", TextOf("Item 1/UpGradeCost"));
-        Assert.Equal("2560", TextOf("Item 3/BuyCost"));
-        Run("click Item 1/UpGradeButton");
-        Assert.Equal("Power 15\nUpgrade 3", TextOf("Item 1/PowerInfo"));
-        Assert.Equal(808, DataSaveLoad.LoadCoinNumber());
-        Run("click BackButton");
-        Run("click ArmorButton");
-        Run("wait 0.1");
-        Assert.Equal("Defence 50\nUpgrade 2", TextOf("Helmet 7/PowerInfo"));
-        Assert.Equal("714", TextOf("Helmet 7/BuyCost"));
-        Assert.Equal("138", TextOf("Helmet 7/UpGradeCost"));
-        Run("click BackButton");
-        Run("click JewelryButton");
-        Run("wait 0.1");
-        Run("click EarringButton");
-        Run("wait 0.1");
-        Assert.Equal("Health 168\nUpgrade 2", TextOf("Earring 7/PowerInfo"));
-        Assert.Equal("560", TextOf("Earring 7/BuyCost"));
-        Assert.Equal("108", TextOf("Earring 7/UpGradeCost"));
-        Assert.Equal(0, Engine.Errors);
-    }
 
     [Fact]
     public void CampLevelUnlocksTheNextFiveEntriesOfEachShop()

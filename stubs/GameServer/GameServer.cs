@@ -1,10 +1,15 @@
 // Stands in for the game's web server (UnitySingUp.php, UnityShowUsersAll.php): a small HTTP server on 127.0.0.1 only.
 // The game's WWW requests reach it as a proxy (HTTP_PROXY=http://127.0.0.1:PORT): a page is matched by file name, whatever the host.
+using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Web;
 
 public sealed class GameServer
@@ -29,8 +34,7 @@ public sealed class GameServer
 
     public static void Main(string[] args)
     {
-        string? setting = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
-        int port = string.IsNullOrEmpty(setting) ? 8080 : int.Parse(setting, CultureInfo.InvariantCulture);
+        int port = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 8080;
         Start(port);
         Console.WriteLine("Game server on http://127.0.0.1:" + port + "/ (stop with Ctrl+C)");
         Thread.Sleep(Timeout.Infinite);
@@ -67,14 +71,12 @@ public sealed class GameServer
                 foreach (string line in head.Skip(1))
                     if (line.Contains(':'))
                         headers[line.Substring(0, line.IndexOf(':'))] = line.Substring(line.IndexOf(':') + 1).Trim();
-                if (headers.GetValueOrDefault("Expect", "").Equals("100-continue", StringComparison.OrdinalIgnoreCase))
-                    stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"));
-                byte[] body = new byte[headers.TryGetValue("Content-Length", out string? length) ? int.Parse(length) : 0];
+                byte[] body = new byte[headers.TryGetValue("Content-Length", out string length) ? int.Parse(length) : 0];
                 stream.ReadExactly(body);
                 // The target is a proxy's absolute URI or a plain path; either way its last segment names the page.
                 string target = requestLine[1];
                 string page = Path.GetFileName(target.Split('?')[0]);
-                (int status, string text) = Handle(page, headers.GetValueOrDefault("Content-Type", ""), Encoding.UTF8.GetString(body));
+                (int status, string text) = Handle(page, Encoding.UTF8.GetString(body));
                 Console.WriteLine("Game server: " + requestLine[0] + " " + target + " -> " + status);
                 byte[] bytes = Encoding.UTF8.GetBytes(text);
                 string reply = "HTTP/1.1 " + status + (status == 200 ? " OK" : status == 400 ? " Bad Request" : " Not Found") + "\r\n"
@@ -102,19 +104,22 @@ public sealed class GameServer
         return Encoding.ASCII.GetString(head.ToArray(), 0, head.Count - 4);
     }
 
-    (int, string) Handle(string page, string contentType, string body)
+    (int, string) Handle(string page, string body)
     {
         if (page == "UnitySingUp.php")
         {
-            Dictionary<string, string> form = ReadForm(contentType, body);
-            if (!form.TryGetValue("joinid", out string? id) || id == "")
+            var form = HttpUtility.ParseQueryString(body);
+            string id = form["joinid"];
+            if (string.IsNullOrEmpty(id))
                 return (400, "joinid missing");
+            // The answer is the account's created time.
+            string created = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             lock (users)
             {
                 users.RemoveAll(user => user[0] == id);
-                users.Add(new[] { id, form.GetValueOrDefault("username", ""), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) });
+                users.Add(new[] { id, form["username"] ?? "", created });
             }
-            return (200, "OK");
+            return (200, created);
         }
         if (page == "UnityShowUsersAll.php")
         {
@@ -123,27 +128,5 @@ public sealed class GameServer
                 return (200, string.Concat(users.Select(user => string.Join("\t", user) + "\n")));
         }
         return (404, "not found");
-    }
-
-    // The fields of a urlencoded or multipart form body.
-    static Dictionary<string, string> ReadForm(string contentType, string body)
-    {
-        Dictionary<string, string> form = new Dictionary<string, string>();
-        int boundaryAt = contentType.IndexOf("boundary=", StringComparison.Ordinal);
-        if (boundaryAt < 0)
-        {
-            var fields = HttpUtility.ParseQueryString(body);
-            foreach (string name in fields.AllKeys.OfType<string>())
-                form[name] = fields[name] ?? "";
-            return form;
-        }
-        foreach (string part in body.Split("--" + contentType.Substring(boundaryAt + 9).Trim('"')))
-        {
-            int valueAt = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-            Match name = Regex.Match(part, "\\bname=\"?([^\";\r\n]*)");
-            if (name.Success && valueAt >= 0)
-                form[name.Groups[1].Value] = part.Substring(valueAt + 4).TrimEnd('\r', '\n');
-        }
-        return form;
     }
 }
