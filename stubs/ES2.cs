@@ -6,33 +6,24 @@ using System.IO;
 using System.Text;
 
 /// <summary>
-/// One line a key: key, tab, type name, tab, the value's invariant-culture text (DateTime in "o" format).
+/// One line a key: key, tab, the value's invariant-culture text (DateTime in "o" format).
 /// The file is read again whenever it changed, so a new run, or a new persistentDataPath, sees what is there now.
 /// </summary>
 public static class ES2
 {
-    static readonly object fileLock = new object();
-
     public static void Save<T>(T value, string key)
     {
-        lock (fileLock)
-        {
-            Dictionary<string, string[]> store = Read();
-            store[key] = new[] { key, typeof(T).Name, Escape(ToText(value)) };
-            Write(store);
-        }
+        Dictionary<string, string> store = Read();
+        store[key] = Escape(ToText(value));
+        Write(store);
     }
 
     /// <summary>Throws when the key was never saved, as the plug-in does; the scripts check Exists first.</summary>
     public static T Load<T>(string key)
     {
-        string text;
-        lock (fileLock)
-        {
-            if (!Read().TryGetValue(key, out var entry))
-                throw new KeyNotFoundException("ES2: no saved value for key \"" + key + "\" in " + FilePath);
-            text = Unescape(entry[2]);
-        }
+        if (!Read().TryGetValue(key, out string saved))
+            throw new KeyNotFoundException("ES2: no saved value for key \"" + key + "\" in " + FilePath);
+        string text = Unescape(saved);
         Type type = typeof(T);
         if (type.IsEnum)
             return (T)Enum.Parse(type, text);
@@ -43,18 +34,14 @@ public static class ES2
 
     public static bool Exists(string key)
     {
-        lock (fileLock)
-            return Read().ContainsKey(key);
+        return Read().ContainsKey(key);
     }
 
     public static void Delete(string key)
     {
-        lock (fileLock)
-        {
-            Dictionary<string, string[]> store = Read();
-            if (store.Remove(key))
-                Write(store);
-        }
+        Dictionary<string, string> store = Read();
+        if (store.Remove(key))
+            Write(store);
     }
 
     static string FilePath
@@ -71,15 +58,15 @@ public static class ES2
 
     static string cachedPath;
     static DateTime cachedTime;
-    static Dictionary<string, string[]> cached;
+    static Dictionary<string, string> cached;
 
     // Kept while the file is unchanged, so a frame's many loads do not each read the file.
-    static Dictionary<string, string[]> Read()
+    static Dictionary<string, string> Read()
     {
         DateTime time = File.Exists(FilePath) ? File.GetLastWriteTimeUtc(FilePath) : DateTime.MinValue;
         if (cached != null && cachedPath == FilePath && cachedTime == time)
             return cached;
-        Dictionary<string, string[]> store = new Dictionary<string, string[]>();
+        Dictionary<string, string> store = new Dictionary<string, string>();
         cached = store;
         cachedPath = FilePath;
         cachedTime = time;
@@ -88,18 +75,18 @@ public static class ES2
         foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
         {
             string[] parts = line.Split('\t');
-            if (parts.Length == 3)
-                store[parts[0]] = parts;
+            if (parts.Length == 2)
+                store[parts[0]] = parts[1];
         }
         return store;
     }
 
-    static void Write(Dictionary<string, string[]> store)
+    static void Write(Dictionary<string, string> store)
     {
         Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
         List<string> lines = new List<string>();
-        foreach (string[] entry in store.Values)
-            lines.Add(string.Join("\t", entry));
+        foreach (KeyValuePair<string, string> entry in store)
+            lines.Add(entry.Key + "\t" + entry.Value);
         File.WriteAllLines(FilePath, lines, new UTF8Encoding(false));
         cached = store;
         cachedPath = FilePath;

@@ -7,7 +7,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -29,11 +28,6 @@ namespace UnityEngine.SocialPlatforms
         public ILocalUser localUser
         {
             get { return this; }
-        }
-
-        public bool authenticated
-        {
-            get { return false; }
         }
 
         public void Authenticate(Action<bool> callback)

@@ -157,10 +157,10 @@ public class BattleTest : GameTest
     public void PagesGrowWithTheWaveUpToTenEndInTheBossPageAndAddAnEnemyEachPage()
     {
         InGameManager m = StartDungeon("RockCanyon", 11);
-        Run("wait 0.1");
         void Page() => Engine.Call(m, "PageEnemySpawn");
 
-        Page();
+        // The first page comes after the start delay.
+        Run("wait 1.1");
         Assert.Equal((2, 1, 2), (m.maxPage, m.nowpage, m.totalEnemy));
         Page();
         Assert.Equal((2, 2, 3), (m.maxPage, m.nowpage, m.totalEnemy));
@@ -177,12 +177,13 @@ public class BattleTest : GameTest
         m.nowpage = 10;
         m.totalEnemy = 2;
         Run("call InGameManager TotalEnemyDown");
-        Assert.False(m.IsInvoking("PageEnemySpawn"));
         Assert.Equal(InGameState.Play, m.gameStageInfo.nowGameState);
         m.wave = 0;
         Run("call InGameManager TotalEnemyDown");
-        Assert.True(m.IsInvoking("PageEnemySpawn"));
-        m.wave = 1;
+        // Only the emptied page brings the next one (the next wave's first), after the delay.
+        Run("wait 1.1");
+        Assert.Equal((1, 1), (m.wave, m.nowpage));
+        m.nowpage = m.maxPage;
         m.totalEnemy = 1;
         Run("call InGameManager TotalEnemyDown");
         Assert.Equal(InGameUiState.Clear, m.gameStageInfo.nowInGameUiState);

@@ -80,7 +80,7 @@ public class MiningFishingTest : GameTest
         Material water = Commands.Find("Water").GetComponent<Renderer>().material;
 
         WaitUntil(() => cork.gameObject.activeSelf, 1.5f);
-        float bite = WaitUntil(() => cork.corkAnimator.CurrentState == "CorkDown", 9);
+        float bite = WaitUntil(() => cork.corkAnimator.GetCurrentAnimatorStateInfo(0).IsName("CorkDown"), 9);
         Assert.InRange(bite, 4, 8.1f);
         Assert.Equal("100", TextOf("FoodText"));
         Assert.InRange(WaitUntil(() => PropertyManager.instance.food > 100, 1.1f), 0.95f, 1.05f);
@@ -88,18 +88,18 @@ public class MiningFishingTest : GameTest
         Assert.InRange(food, 105, 119);
         Assert.Equal(food.ToString(), TextOf("FoodText"));
         Assert.False(cork.gameObject.activeSelf);
-        Assert.Equal("FishingEnd", player.playAnimator.CurrentState);
+        Assert.True(player.playAnimator.GetCurrentAnimatorStateInfo(0).IsName("FishingEnd"));
 
         WaitUntil(() => cork.gameObject.activeSelf, 2.1f);
         WaitUntil(() => !cork.gameObject.activeSelf, 3);
-        Assert.Equal("FishingStart", player.playAnimator.CurrentState);
+        Assert.True(player.playAnimator.GetCurrentAnimatorStateInfo(0).IsName("FishingStart"));
         Assert.Equal(food, DataSaveLoad.LoadFoodNumber());
 
-        float offset = water.GetFloat("_OffsetXHeightMap");
+        float offset = water.GetTextureOffset("_BumpMap").x;
         Assert.InRange(offset, 0.001f, 0.999f);
         Run("click PauseButton");
         Run("wait 2");
-        Assert.Equal(offset, water.GetFloat("_OffsetXHeightMap"));
+        Assert.Equal(offset, water.GetTextureOffset("_BumpMap").x);
         Run("click PlayButton");
         Run("wait 0.4");
         Assert.NotEqual(offset, water.GetTextureOffset("_BumpMap").x);

@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>The tap-to-move fight (job 27) and the effect components (job 28).</summary>
 public class TapMoveEffectsTest : GameTest
 {
-    static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();
 
     /// <summary>Taps the screen point where the main camera sees that world point.</summary>
     void Tap(Vector3 world)
@@ -57,19 +57,19 @@ public class TapMoveEffectsTest : GameTest
     {
         Start("EffectTest");
         Run("tap 640 360");
-        GameObject hit = GameObject.Find("HitEffect(Clone)");
-        ParticleSystem particles = hit.GetComponentInChildren<ParticleSystem>();
+        GameObject hit = Commands.Find("HitEffect(Clone)");
+        ParticleSystem particles = hit.transform.GetComponentInChildren<ParticleSystem>();
         Run("wait 0.1");
         hit.GetComponent<EffectSettings>().IsVisible = false;
         Run("wait 0.1");
-        Assert.False(particles.isPlaying);
+        Assert.False(particles.emissionEnabled);
         hit.GetComponent<EffectSettings>().IsVisible = true;
         Run("wait 0.1");
-        Assert.True(particles.isPlaying);
+        Assert.True(particles.emissionEnabled);
         Run("tap 640 360");
         Run("wait 1");
         Assert.True(hit == null);
-        Assert.NotNull(GameObject.Find("BigHitEffect(Clone)"));
+        Commands.Find("BigHitEffect(Clone)");
 
         // In the battle, a shot that hits the player shakes the camera, and the player's missile model spins.
         Start("BlizzardCanyon");
@@ -85,16 +85,16 @@ public class TapMoveEffectsTest : GameTest
         Transform model = null;
         for (int i = 0; i < 1000 && model == null; i++, Engine.Frame())
             model = UnityEngine.Object.FindObjectsOfType<ObjectRotation>().FirstOrDefault()?.transform;
-        float y = model.eulerAngles.y;
+        Quaternion turned = model.rotation;
         Engine.Frame();
-        Assert.Equal((y - 720 * Engine.FrameSeconds + 360) % 360, model.eulerAngles.y, 1);
+        Assert.Equal(720 * Engine.FrameSeconds, Quaternion.Angle(turned, model.rotation), 1);
 
         Start("Logo");
         Run("wait 7");
-        Material sky = GameObject.Find("SkyBackground").GetComponent<MeshRenderer>().material;
-        float offset = sky.mainTextureOffset.y;
+        Material sky = Commands.Find("SkyBackground").GetComponent<MeshRenderer>().material;
+        float offset = sky.GetTextureOffset("_MainTex").y;
         Run("wait 1");
-        Assert.Equal(offset - 0.05f, sky.mainTextureOffset.y, 3);
+        Assert.Equal(offset - 0.05f, sky.GetTextureOffset("_MainTex").y, 3);
         Assert.Equal(0, Engine.Errors);
     }
 }

@@ -39,7 +39,6 @@ namespace UnityEngine
         public float speed = 1;
         [NonSerialized] AnimationClipInfo current;
         [NonSerialized] float time;
-        [NonSerialized] Dictionary<string, float> numbers;
 
         /// <summary>Adds a clip; the first one added is the state the animator starts in.</summary>
         public AnimationClipInfo AddClip(string state, float length, bool loop, string next = null, params (float time, string method)[] events)
@@ -52,12 +51,9 @@ namespace UnityEngine
         public void AddTransition(string parameter, int value, string state) =>
             transitions.Add(new AnimatorTransition { parameter = parameter, value = value, state = state });
 
-        Dictionary<string, float> Numbers => numbers ??= new Dictionary<string, float>();
-        public string CurrentState => Current?.state;
         AnimationClipInfo Current => current ??= clips.FirstOrDefault();
 
         public void Play(string state) => Play(state, -1, float.NegativeInfinity);
-        public void Play(string state, int layer) => Play(state, layer, float.NegativeInfinity);
         public void Play(string state, int layer, float normalizedTime)
         {
             AnimationClipInfo clip = clips.FirstOrDefault(c => c.state == state);
@@ -69,23 +65,16 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value)
         {
-            Numbers[name] = value;
             AnimatorTransition t = transitions.FirstOrDefault(x => x.parameter == name && x.value == value);
             if (t != null) Play(t.state);
         }
-        public int GetInteger(string name) => Numbers.TryGetValue(name, out float v) ? (int)v : 0;
-        public void SetFloat(string name, float value) => Numbers[name] = value;
-        public float GetFloat(string name) => Numbers.TryGetValue(name, out float v) ? v : 0;
-        public void SetBool(string name, bool value) => Numbers[name] = value ? 1 : 0;
-        public void SetTrigger(string name) { }
+        public void SetFloat(string name, float value) { }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             AnimationClipInfo c = Current;
             return new AnimatorStateInfo { state = c?.state, length = c?.length ?? 0, normalizedTime = c == null ? 0 : time / c.length };
         }
-
-        internal static void Reset() { }
 
         /// <summary>Advances every playing animator by the frame's time, sending the events its clip passes.</summary>
         internal static void StepAll()

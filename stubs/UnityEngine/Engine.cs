@@ -40,7 +40,7 @@ namespace UnityEngine
                 g.destroyed = true;
             }
             objects.Clear(); destroys.Clear(); scenes.Clear();
-            Resources.Reset(); Input.Clear(); Physics.Reset(); Animator.Reset();
+            Resources.Reset(); Input.Clear(); Physics.Reset();
             pendingScene = null; building = 0; BuildingAsset = false; Now = 0;
             Time.Reset(); Random.InitState(0);
             QuitRequested = false; Errors = 0; ActiveScene = ""; ActiveSceneIndex = -1;
@@ -48,7 +48,6 @@ namespace UnityEngine
 
         // ---- scenes ----
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
-        public static IReadOnlyList<string> SceneNames => scenes.Select(s => s.name).ToList();
         internal static void RequestScene(object nameOrIndex) => pendingScene = nameOrIndex;
 
         /// <summary>Destroys every root not kept across loads, builds the scene, then wakes what it holds.</summary>
@@ -60,7 +59,6 @@ namespace UnityEngine
             destroys.RemoveAll(d => d.obj.destroyed);
             ActiveScene = index >= 0 && index < scenes.Count ? scenes[index].name : nameOrIndex as string ?? "";
             ActiveSceneIndex = index;
-            Time.levelLoadTime = Now;
             Build(() => { if (index >= 0 && index < scenes.Count) scenes[index].build(); });
         }
 
@@ -81,23 +79,6 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToList();
         internal static IEnumerable<T> FindObjectsOfType<T>() where T : Object =>
             LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(c => !c.destroyed);
-
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.TrimStart('/').Split('/');
-            foreach (GameObject g in LiveObjects().Where(g => g.activeInHierarchy && g.name == parts[parts.Length - 1]))
-            {
-                Transform t = g.transform;
-                bool match = true;
-                for (int k = parts.Length - 2; k >= 0 && match; k--)
-                {
-                    t = t.parent;
-                    match = t != null && t.name == parts[k];
-                }
-                if (match && (!name.StartsWith("/") || t.parent == null)) return g;
-            }
-            return null;
-        }
 
         static bool Live(GameObject g) => !g.isAsset && building == 0;
 
@@ -241,7 +222,7 @@ namespace UnityEngine
             {
                 if (c is Transform st)
                 {
-                    if (st is RectTransform srt) g.AddComponent<RectTransform>().sizeDelta = srt.sizeDelta;
+                    if (st is RectTransform) g.AddComponent<RectTransform>();
                     Transform t = g.transform;
                     t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
                     t.parentValue = parent;
@@ -457,22 +438,14 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime => Engine.FrameSeconds;
         public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = Engine.FrameSeconds;
         public static float timeScale { get; set; } = 1;
-        public static float time => (float)Engine.Now;
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => (float)(Engine.Now - levelLoadTime);
         public static int frameCount { get; private set; }
-        internal static double levelLoadTime;
 
-        internal static void Reset() { deltaTime = 0; timeScale = 1; unscaledTime = 0; frameCount = 0; levelLoadTime = 0; }
+        internal static void Reset() { deltaTime = 0; timeScale = 1; frameCount = 0; }
         internal static void Advance()
         {
             frameCount++;
-            unscaledTime += Engine.FrameSeconds;
             deltaTime = Engine.FrameSeconds * timeScale;
         }
     }
@@ -501,20 +474,13 @@ namespace UnityEngine
         internal static void Clear() => down.Clear();
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool anyKeyDown => down.Count > 0;
-        public static int touchCount => 0;
     }
 
     public static class Application
     {
         public static void Quit() { Engine.Broadcast("OnApplicationQuit"); Engine.QuitRequested = true; }
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-        public static bool isEditor => false;
         /// <summary>From the GAME_DATA_PATH setting, or the folder "savedata" under the working folder.</summary>
         public static string persistentDataPath =>
             Environment.GetEnvironmentVariable("GAME_DATA_PATH") is string p && p != "" ? p : System.IO.Path.GetFullPath("savedata");
@@ -523,17 +489,11 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.WriteLine(message);
         public static void LogException(Exception ex) => Engine.LogException(ex);
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
-    public class AsyncOperation : YieldInstruction { public bool isDone => true; }
+
+    public class AsyncOperation : YieldInstruction { }
 
     /// <summary>A registry the example fills: each path's asset is made once, on its first load, and is the same asset after.</summary>
     public static class Resources
@@ -556,7 +516,6 @@ namespace UnityEngine
             return made[path] = o;
         }
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, Type type) => type.IsInstanceOfType(Load(path)) ? Load(path) : null;
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public bool enabled { get => enabledValue; set => enabledValue = value; }
         public bool isTrigger;
         public Vector3 center;
-        public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
         internal bool Live => !destroyed && enabledValue && !gameObject.isAsset && gameObject.activeInHierarchy;
         /// <summary>The collider as a box in world space.</summary>
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.zero);
@@ -38,7 +37,6 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
         public float height = 2;
-        public bool isGrounded => transform.position.y <= 1e-4f;
         public override Bounds bounds => Physics.BoxBounds(transform, center, new Vector3(radius * 2, height, radius * 2));
         public CollisionFlags Move(Vector3 motion)
         {
@@ -48,19 +46,12 @@ namespace UnityEngine
             transform.position = p;
             return flags;
         }
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
     }
-
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1;
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / (mode == ForceMode.Impulse ? mass : 1) : force * Time.fixedDeltaTime / mass;
     }
 
     public struct RaycastHit
@@ -73,15 +64,11 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
         internal static readonly string[] names = new string[32];
         public static void SetName(int layer, string name) => names[layer] = name;
         public static int NameToLayer(string name) => Array.IndexOf(names, name);
-        public static string LayerToName(int layer) => names[layer] ?? "";
         public static int GetMask(params string[] layers) =>
             layers.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
 
     public static class Physics
@@ -130,7 +117,7 @@ namespace UnityEngine
         internal static void Step()
         {
             foreach (Rigidbody rb in Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
-                if (!rb.destroyed && !rb.isKinematic) rb.transform.position += rb.velocity * Time.deltaTime;
+                if (!rb.destroyed) rb.transform.position += rb.velocity * Time.deltaTime;
 
             List<Collider> all = Colliders().ToList();
             var now = new HashSet<(Collider, Collider)>();
@@ -176,8 +163,6 @@ namespace UnityEngine
             }
             return found;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
 
         static bool RaySphere(Ray ray, Vector3 c, float r, out float d)
         {

@@ -27,8 +27,6 @@ namespace UnityEngine.Events
         public void AddPersistentListener(Object target, string methodName, object argument = null) =>
             persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
         public void AddListener(UnityAction call) => (listeners ??= new List<UnityAction>()).Add(call);
-        public void RemoveListener(UnityAction call) => listeners?.Remove(call);
-        public void RemoveAllListeners() => listeners?.Clear();
 
         public void Invoke()
         {
@@ -53,10 +51,7 @@ namespace UnityEngine
 {
     public class Sprite : Object { }
     public class Texture : Object { }
-    public class Texture2D : Texture { }
-    public class Font : Object { }
     public class Canvas : Behaviour { }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 }
 
 namespace UnityEngine.UI
@@ -64,7 +59,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class MaskableGraphic : Graphic { }
@@ -72,25 +66,19 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public Font font;
-        public TextAnchor alignment;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Type type;
         float fill = 1;
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 
-    public class RawImage : MaskableGraphic { public Texture texture; }
+    public class RawImage : MaskableGraphic { }
 
     public class Selectable : Behaviour
     {
-        public bool interactable = true;
         public Graphic targetGraphic;
     }
 
@@ -102,13 +90,9 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue;
         public float maxValue = 1;
         public float value;
     }
-
-    public class Shadow : Behaviour { public Color effectColor = Color.black; }
-    public class Outline : Shadow { }
 }
 
 namespace UnityEngine.EventSystems
@@ -119,6 +103,5 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; private set; }
         void OnEnable() { current = this; }
         public bool IsPointerOverGameObject() => false;
-        public bool IsPointerOverGameObject(int pointerId) => false;
     }
 }

@@ -12,10 +12,9 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
     }
 
-    public class WWW : IWaitable, IDisposable
+    public class WWW : IWaitable
     {
         readonly Task task;
         public string url { get; }
@@ -47,8 +46,6 @@ namespace UnityEngine
             catch (Exception ex) { error = ex.InnerException?.Message ?? ex.Message; }
         }
 
-        public bool isDone => task.IsCompleted;
         bool IWaitable.IsDone { get { task.Wait(); return true; } }
-        public void Dispose() { }
     }
 }
