@@ -96,6 +96,11 @@ public static class Build
 
     public static GameObject Hidden(Component c) => Hidden(c.gameObject);
 
+    /// <summary>An over screen's two ad buttons and their icons, hidden until the screen shows them.</summary>
+    public static (GameObject coin, GameObject exp, GameObject coinIcon, GameObject expIcon) AdButtons(Transform p, MonoBehaviour screen) =>
+        (Hidden(Button(p, "ShowAdsButtonCoin", screen, "ShowAdsButtonClickCoin")), Hidden(Button(p, "ShowAdsButtonExp", screen, "ShowAdsButtonClickExp")),
+            Hidden(Picture(p, "AdsCoinIcon")), Hidden(Picture(p, "AdsExpIcon")));
+
     /// <summary>The looping background music object a scene's manager switches with the sound option.</summary>
     public static GameObject Bgm()
     {

@@ -39,11 +39,8 @@ public static class Mining
         over.stageGetGoin = Build.Label(t, "StageGetGoin");
         over.replayButton = Build.Hidden(Build.Button(t, "ReplayButton", over, "ReplayButtonClick"));
         over.exitButton = Build.Hidden(Build.Button(t, "ExitButton", over, "ExitButtonClick"));
-        over.showAdsButtonCoin = Build.Hidden(Build.Button(t, "ShowAdsButtonCoin", over, "ShowAdsButtonClickCoin"));
-        over.showAdsButtonExp = Build.Hidden(Build.Button(t, "ShowAdsButtonExp", over, "ShowAdsButtonClickExp"));
-        over.adsCoinIcon = Build.Hidden(Build.Picture(t, "AdsCoinIcon"));
+        (over.showAdsButtonCoin, over.showAdsButtonExp, over.adsCoinIcon, over.adsExpIcon) = Build.AdButtons(t, over);
         over.adsCoinText = Build.Label(over.adsCoinIcon.transform, "AdsCoinText");
-        over.adsExpIcon = Build.Hidden(Build.Picture(t, "AdsExpIcon"));
         over.adsExpText = Build.Label(over.adsExpIcon.transform, "AdsExpText");
         m.overUI = Build.Hidden(over);
 

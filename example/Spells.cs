@@ -190,10 +190,7 @@ public static class Spells
         o.stageGetGoin = Build.Label(p, "StageGetCoin");
         o.exitButton = Build.Hidden(Build.Button(p, "ExitButton", o, "ExitButtonClick"));
         o.replayButton = Build.Hidden(Build.Button(p, "ReplayButton", o, "ReplayButtonClick"));
-        o.showAdsButtonCoin = Build.Hidden(Build.Button(p, "ShowAdsButtonCoin", o, "ShowAdsButtonClickCoin"));
-        o.showAdsButtonExp = Build.Hidden(Build.Button(p, "ShowAdsButtonExp", o, "ShowAdsButtonClickExp"));
-        o.adsCoinIcon = Build.Hidden(Build.Picture(p, "AdsCoinIcon"));
-        o.adsExpIcon = Build.Hidden(Build.Picture(p, "AdsExpIcon"));
+        (o.showAdsButtonCoin, o.showAdsButtonExp, o.adsCoinIcon, o.adsExpIcon) = Build.AdButtons(p, o);
         o.adsCoinText = Build.Label(p, "AdsCoinText");
         o.adsExpText = Build.Label(p, "AdsExpText");
         return o.gameObject;
