@@ -47,9 +47,13 @@ public static class Shops
         Build.Prefab("UI/Cooking", Cooking);
         Build.Prefab("UI/Spell", Spell);
         Build.Prefab("UI/MimicDungeonSelect", MimicDungeonSelect);
-        Build.BlankSprites("DungeonDifficultyIcon/1", Numbers.Take(20).ToArray());
-        Build.Prefab("DungeonDifficulty/1", () => DungeonList(null, "Difficulty 1", 20, DungeonSelect.DungeonType.Nomal,
-            n => new[] { "BlizzardCanyon", "DungeonRed", "RockCanyon", "DestructionRuins" }[(n - 1) / 5]));
+        for (int d = 1; d <= 5; d++)
+        {
+            int difficulty = d;
+            Build.BlankSprites("DungeonDifficultyIcon/" + d, Numbers.Take(20).ToArray());
+            Build.Prefab("DungeonDifficulty/" + d, () => DungeonList(null, "Difficulty " + difficulty, 20, DungeonSelect.DungeonType.Nomal,
+                n => new[] { "BlizzardCanyon", "DungeonRed", "RockCanyon", "DestructionRuins" }[(n - 1) / 5], difficulty));
+        }
         Build.Prefab("UI/Donation", () => Town.BackScreen<UISceneGameHelp>("Donation").gameObject);
     }
 
@@ -133,7 +137,7 @@ public static class Shops
     }
 
     /// <summary>A dungeon list: its root, a content numbering the entries, each entry named after the scene it loads.</summary>
-    static GameObject DungeonList(Transform parent, string name, int count, DungeonSelect.DungeonType type, Func<int, string> scene)
+    static GameObject DungeonList(Transform parent, string name, int count, DungeonSelect.DungeonType type, Func<int, string> scene, int difficulty = 1)
     {
         GameObject root = Build.Ui(name, parent);
         Transform content = Build.Ui("Content", root.transform).transform;
@@ -142,7 +146,7 @@ public static class Shops
         {
             DungeonSelect e = Build.Button(content, scene(n), null, null).gameObject.AddComponent<DungeonSelect>();
             e.thisDungeonType = type;
-            e.difficulty = 1;
+            e.difficulty = difficulty;
             Build.Picture(e.transform, "LockImage");
             if (type == DungeonSelect.DungeonType.Mine) continue;
             e.dungeonInfo = Build.Ui("DungeonInfo", e.transform).transform;

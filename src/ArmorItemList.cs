@@ -203,6 +203,9 @@ public class ArmorItemList : MonoBehaviour {
 
             upgradeLevel += 1;
             UpgradePowerUpdate();
+            // The piece in use saves its new defence.
+            if (ES2.Exists("Select" + thisArmorType + "Number") && ES2.Load<int>("Select" + thisArmorType + "Number") == itemNumber)
+                ThisWeaponSelect();
 
 
             // Same cost formula as ListInTheItemSetting, recomputed for the new level. Keep the

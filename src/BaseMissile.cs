@@ -124,7 +124,7 @@ public class BaseMissile : MonoBehaviour
 
                         for (int i = 0; i < specialAbility.Length; i++)
                         {
-                            if (specialAbility[i].Equals(SpecialAbility.DontDestroy))
+                            if (specialAbility[i].Equals(SpecialAbility.Penetration))
                             {
                                 // Returning here keeps the missile active so it can hit further
                                 // enemies.

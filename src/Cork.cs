@@ -26,6 +26,7 @@ public class Cork : MonoBehaviour
         // Each time the cork appears, it waits a random time between minTime and maxTime (4 to 8
         // seconds by default) before a bite.
         corkDownTime = Random.Range(minTime, maxTime);
+        strikeFish = false;
 
         corkAnimator.Play("CorkIdle");
 

@@ -44,16 +44,14 @@ public class DigOverUi : MonoBehaviour {
 
         int pickaxeNumber = DataSaveLoad.LoadPickaxeNumber();
 
-        // Replay needs at least one pickaxe; with none, only exit is offered.
+        // Replay needs at least one pickaxe; exit is always offered.
         if (pickaxeNumber > 0)
         {
             if (replayButton != null)
                 replayButton.SetActive(true);
         }
-        else {
-            if (exitButton != null)
-                exitButton.SetActive(true);
-        }
+        if (exitButton != null)
+            exitButton.SetActive(true);
 	}
 
     private void AdsButtonShow()

@@ -62,9 +62,10 @@ public class DungeonSelect : MonoBehaviour {
     void OnEnable()
     {
         Button thisButton = GetComponent<Button>();
-        // Runs on every enable, so each disable/enable cycle adds another listener and one click
-        // then fires OnClick several times.
-        thisButton.onClick.AddListener(() => OnClick());
+        // Runs on every enable; the listener of an earlier enable is taken off first, so one click
+        // fires OnClick once.
+        thisButton.onClick.RemoveListener(OnClick);
+        thisButton.onClick.AddListener(OnClick);
     }
    
     void OnClick()

@@ -159,8 +159,8 @@ public class EnemyFSM : FSMBase
     {
         // Disabling the controller stops collisions and tap raycasts on the body.
         cc.enabled = false;                 // Collider 비활성화
-        playerFSM.AddExp(data.gainGold);     // 경험치 증가
-        playerFSM.AddGold(data.gainExp);   // 골드 증가 
+        playerFSM.AddExp(data.gainExp);     // 경험치 증가
+        playerFSM.AddGold(data.gainGold);   // 골드 증가 
 
         // The body stays 3 seconds before hiding. OnEnable resets it when it respawns.
         yield return new WaitForSeconds(3);     // 3초 대기

@@ -163,8 +163,11 @@ public class GameOverUi : MonoBehaviour {
 	}
 	
 	private void BeforeStage(){
-		// A loss drops one stage and uses the same 20-stage mapping as NextStage.
+		// A loss drops one stage, never below stage 1, and uses the same 20-stage mapping as NextStage.
 		int tmpInGameStage = DataSaveLoad.LoadDungeonLevel () - 1;
+		if (tmpInGameStage < 1) {
+			tmpInGameStage = 1;
+		}
 		
 		int tmpRemainder = tmpInGameStage % 20;
 		

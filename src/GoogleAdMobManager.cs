@@ -35,6 +35,8 @@ public class GoogleAdMobManager : MonoBehaviour {
         RequestBanner();
 
         ShowBanner();
+
+        RequestInterstitial();
     }
 
     public void ShowBanner()

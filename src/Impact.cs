@@ -33,7 +33,7 @@ public class Impact : SpellObjectDefine {
 			transform.position = setPosition;
 		}
 		
-		getCollider.enabled = true;
+		getCollider.enabled = false;
 	}
 	
 	void OnTriggerEnter(Collider other)

@@ -313,6 +313,7 @@ public class InGameManager : InGameManagerDefine {
 		{
 			// At most one level per call; surplus experience is discarded because exp resets to 0.
 			userLevel ++;
+			userExp = 0;
 			DataSaveLoad.SaveUserLevel (userLevel);
 			DataSaveLoad.SaveUserExp(0f);
 		}

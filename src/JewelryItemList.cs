@@ -205,6 +205,9 @@ public class JewelryItemList : MonoBehaviour {
             OutGameManager.instance.JewelryBuy(upgradeCost);
             upgradeLevel += 1;
             UpgradePowerUpdate();
+            // The item in use saves its new power.
+            if (ES2.Exists("Select" + thisJewelryType + "Number") && ES2.Load<int>("Select" + thisJewelryType + "Number") == itemNumber)
+                ThisWeaponSelect();
 
             if(purchaseCost != 0)
             {

@@ -150,7 +150,7 @@ public class Player : PlayerDefine {
 			if (tapNumber < getEnemys.Count - 1) {
 				tapNumber++;
 				targetEnemy = getEnemys [tapNumber];
-			} else if (tapNumber == getEnemys.Count - 1) {
+			} else {
 				tapNumber = 0;
 				targetEnemy = getEnemys [tapNumber];
 			}
@@ -297,6 +297,7 @@ public class Player : PlayerDefine {
 			if(getEnemys[i] == null)
 			{
 				getEnemys.RemoveAt(i);			
+				i--;
 			}
 		}
 	}

@@ -170,15 +170,15 @@ public class PlayerDefine : MonoBehaviour {
 					cookCount[i]--;
 					DataSaveLoad.SaveCookCount(slotNum, cookCount[i]);
 					int getLvNumber = DataSaveLoad.LoadCamapLevel();
-					cookPower = 0.2f * getLvNumber + 1.0f;
+					float slotPower = 0.2f * getLvNumber + 1.0f;
 					if(slotNum == 1) {
-
+						cookPower = slotPower;
 					} else if(slotNum == 2)
 					{
-						ability.defensePower =(int)(ability.defensePower * cookPower);
+						ability.defensePower =(int)(ability.defensePower * slotPower);
 					} else if(slotNum == 3)
 					{
-						ability.Hp *= cookPower;
+						ability.Hp *= slotPower;
 						maxHP = ability.Hp;
 					}
 				}

@@ -71,7 +71,7 @@ public class UISceneDungeon : MonoBehaviour {
         if(popupUi != null)
             Destroy(popupUi);
 
-        popupUi = Instantiate(Resources.Load("DungeonDifficulty/1")) as GameObject;
+        popupUi = Instantiate(Resources.Load("DungeonDifficulty/" + difficulty)) as GameObject;
         PopupObjectReset();
 
         for (int i = 0; i < difficultysParent.childCount; i++)

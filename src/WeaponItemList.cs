@@ -174,6 +174,9 @@ public class WeaponItemList : MonoBehaviour {
             OutGameManager.instance.ItemBuy(upgradeCost);
             upgradeLevel++;
             UpgradePowerUpdate();
+            // The weapon in use saves its new damage.
+            if (weaponName == DataSaveLoad.LoadWeaponName())
+                ThisWeaponSelect();
 
             //이녀석이 첫 지급가격
             //60는 강화될 수치

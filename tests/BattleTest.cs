@@ -26,6 +26,8 @@ public class BattleTest : GameTest
     public void EnemiesWalkToTheLineAndShootWhileThePlayerTargetsFiresAndCollectsCoinsAndExp()
     {
         DataSaveLoad.SaveRingPower(5);
+        // Small weapon 4 (damage 5): its missile stops at the enemy it hits.
+        DataSaveLoad.SaveWeaponSelect(WeaponScale.SMALL, 4, 1, Weapon.SMALL + 4, 5);
         StartDungeon("BlizzardCanyon", 3);
         Run("wait 3.6");
         Player p = Player.instance;
@@ -110,6 +112,14 @@ public class BattleTest : GameTest
         Run("wait 3");
         Assert.Equal("DestructionRuins", Engine.ActiveScene);
         Assert.Equal("STAGE 39", TextOf("StageNumber"));
+
+        // A loss on stage 1 stays on stage 1.
+        StartDungeon("BlizzardCanyon", 1);
+        Run("wait 0.1");
+        Run("call Player DamageUpdate 100000");
+        Run("wait 3.1");
+        Assert.Equal(1, DataSaveLoad.LoadDungeonLevel());
+        Assert.Equal("BlizzardCanyon", Engine.ActiveScene);
         Assert.Equal(0, Engine.Errors);
     }
 
@@ -187,6 +197,18 @@ public class BattleTest : GameTest
         m.totalEnemy = 1;
         Run("call InGameManager TotalEnemyDown");
         Assert.Equal(InGameUiState.Clear, m.gameStageInfo.nowInGameUiState);
+    }
+
+    [Fact]
+    public void EnemiesRemovedInTheSameFrameAllLeaveTheTargetList()
+    {
+        StartDungeon("BlizzardCanyon", 3);
+        Run("wait 3.6");
+        Player p = Player.instance;
+        Assert.Equal(2, p.getEnemys.Count);
+        foreach (Transform e in p.getEnemys) Object.Destroy(e.gameObject);
+        Run("wait 0.04");
+        Assert.Empty(p.getEnemys);
     }
 
     [Fact]

@@ -66,7 +66,7 @@ public class MiningFishingTest : GameTest
     }
 
     [Fact]
-    public void FishingCastsBitesAddsFoodCastsAgainAfterAMissScrollsTheWaterPausesAndExits()
+    public void FishingCastsBitesAddsFoodCastsAgainAndBitesAgainScrollsTheWaterPausesAndExits()
     {
         DataSaveLoad.SaveFoodNumber(100);
         Start("Logo");
@@ -90,10 +90,14 @@ public class MiningFishingTest : GameTest
         Assert.False(cork.gameObject.activeSelf);
         Assert.True(player.playAnimator.GetCurrentAnimatorStateInfo(0).IsName("FishingEnd"));
 
+        // The next cast's cork stays out until its own bite, which catches again.
         WaitUntil(() => cork.gameObject.activeSelf, 2.1f);
-        WaitUntil(() => !cork.gameObject.activeSelf, 3);
-        Assert.True(player.playAnimator.GetCurrentAnimatorStateInfo(0).IsName("FishingStart"));
+        bite = WaitUntil(() => !cork.gameObject.activeSelf || cork.corkAnimator.GetCurrentAnimatorStateInfo(0).IsName("CorkDown"), 9);
+        Assert.True(cork.gameObject.activeSelf);
+        Assert.InRange(bite, 4, 8.1f);
         Assert.Equal(food, DataSaveLoad.LoadFoodNumber());
+        WaitUntil(() => !cork.gameObject.activeSelf, 1.1f);
+        Assert.True(DataSaveLoad.LoadFoodNumber() > food);
 
         float offset = water.GetTextureOffset("_BumpMap").x;
         Assert.InRange(offset, 0.001f, 0.999f);
@@ -148,7 +152,7 @@ public class MiningFishingTest : GameTest
     }
 
     [Fact]
-    public void OverPanelShowsTheFindOfItsSceneThenReplayForAPickaxeElseExit()
+    public void OverPanelShowsTheFindOfItsSceneThenReplayForAPickaxeAndExitAlways()
     {
         DataSaveLoad.SaveGemNumber(40);
         DataSaveLoad.SavePickaxeNumber(1);
@@ -159,7 +163,7 @@ public class MiningFishingTest : GameTest
         Assert.Equal("GEM   40", TextOf("StageGetGoin"));
         Run("wait 2");
         Assert.Contains("OverUI/ReplayButton", Show());
-        Assert.DoesNotContain("OverUI/ExitButton", Show());
+        Assert.Contains("OverUI/ExitButton", Show());
         Run("click ReplayButton");
         Assert.Equal(0, DataSaveLoad.LoadPickaxeNumber());
         Run("wait 1.1");

@@ -181,6 +181,16 @@ public class SkillsSpellsMimicTest : GameTest
         shot.gameObject.SetActive(false);
         p.skillInfo.skillType[1] = SkillType.Non;
         Assert.Equal(40, Fire(p).thisDamage);
+
+        // A health dish alone leaves the damage as it is.
+        DataSaveLoad.SaveCookUseing(1, false);
+        DataSaveLoad.SaveCookUseing(3, true);
+        DataSaveLoad.SaveCookCount(3, 5);
+        Engine.LoadScene("BlizzardCanyon");
+        Run("wait 1.1");
+        p = Player.instance;
+        p.skillInfo.skillType = new[] { SkillType.Non, SkillType.Non };
+        Assert.Equal(19, Fire(p).thisDamage);
     }
 
     [Fact]
@@ -215,6 +225,19 @@ public class SkillsSpellsMimicTest : GameTest
         for (int i = 0; i < 150 && shot.gameObject.activeSelf; i++) Engine.Frame();
         Assert.False(shot.gameObject.activeSelf);
         Assert.Equal(5, p.ability.Hp - hp, 0);
+
+        // SMALL weapon 1 with one ability: Penetration, so the missile flies on after its hit.
+        DataSaveLoad.SaveWeaponSelect(WeaponScale.SMALL, 1, 1, Weapon.Snow, 20);
+        Engine.LoadScene("BlizzardCanyon");
+        Run("wait 1.1");
+        p = Player.instance;
+        p.ability.attackDelay = 100;
+        shot = Fire(p);
+        Enemy target = p.targetEnemy.GetComponent<Enemy>();
+        var targetHp = target.enemyAbility.Hp;
+        for (int i = 0; i < 150 && target.enemyAbility.Hp == targetHp; i++) Engine.Frame();
+        Assert.Equal(new[] { SpecialAbility.Penetration }, shot.specialAbility);
+        Assert.True(target.enemyAbility.Hp < targetHp && shot.gameObject.activeSelf);
     }
 
     [Fact]
@@ -244,17 +267,19 @@ public class SkillsSpellsMimicTest : GameTest
         {
             target.enemyAbility.Hp = 10000;
             GameObject cast = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Spell/" + spell));
-            int count = 0;
+            int count = 0, firstHit = -1;
             bool explodedAtFirstHit = false;
             for (int f = 0; f < 75; f++)
             {
                 Engine.Frame();
                 if (target.enemyAbility.Hp == 10000) continue;
                 Assert.True(10000 - damage == target.enemyAbility.Hp, spell + " hit for " + (10000 - target.enemyAbility.Hp));
-                if (count++ == 0) explodedAtFirstHit = cast == null && UnityEngine.Object.FindObjectOfType<FireBallExplosion>() != null;
+                if (count++ == 0) (explodedAtFirstHit, firstHit) = (cast == null && UnityEngine.Object.FindObjectOfType<FireBallExplosion>() != null, f);
                 target.enemyAbility.Hp = 10000;
             }
             Assert.True(hits == count, spell + " hit " + count + " times");
+            // The impact strikes only once its collider comes on, 0.5 s after it starts.
+            Assert.True(spell != Spell.Impact || firstHit >= 25, spell + " hit at frame " + firstHit);
             // The fireball and the meteor are gone when their explosions hit.
             Assert.Equal(spell == Spell.FireBall || spell == Spell.Meteor, explodedAtFirstHit);
             foreach (SpellObjectDefine s in UnityEngine.Object.FindObjectsOfType<SpellObjectDefine>()) UnityEngine.Object.Destroy(s.gameObject);

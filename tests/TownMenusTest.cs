@@ -42,6 +42,7 @@ public class TownMenusTest : GameTest
         Assert.Equal("6", TextOf("Item 2/UpGradeCost"));
         Run("click Item 2/UpGradeButton");
         Assert.Equal("Power 11\nUpgrade 1", TextOf("Item 2/PowerInfo"));
+        Assert.Equal(11, DataSaveLoad.LoadWeaponDamage());
         Assert.Equal("3", TextOf("CoinText"));
         Assert.Equal("12", TextOf("Item 2/UpGradeCost"));
         Run("click Item 2/UpGradeButton");
@@ -78,6 +79,7 @@ public class TownMenusTest : GameTest
         Assert.Equal(2, ES2.Load<int>("SelectHelmetNumber"));
         Run("click Helmet 2/UpGradeButton");
         Assert.Equal("Defence 7\nUpgrade 1", TextOf("Helmet 2/PowerInfo"));
+        Assert.Equal(7, DataSaveLoad.loadHelmetPower());
         Assert.Equal("44", TextOf("StonText"));
         Run("click Helmet 6/BuyButton");
         Assert.Contains("This money is not enough", Run("click Helmet 3/BuyButton"));
@@ -104,6 +106,7 @@ public class TownMenusTest : GameTest
         Run("click Ring 2/BuyButton");
         Run("click Ring 2/UpGradeButton");
         Assert.Equal("Power 3\nUpgrade 1", TextOf("Ring 2/PowerInfo"));
+        Assert.Equal(3, DataSaveLoad.loadRingPower());
         Assert.Equal(28, DataSaveLoad.LoadGemNumber());
         Assert.Equal("28", TextOf("GemText"));
         Run("click Ring 6/BuyButton");
@@ -183,18 +186,24 @@ public class TownMenusTest : GameTest
     [Fact]
     public void MimicEntryOpensByClearsAndCostsAGoldKey()
     {
-        Town(() => { DataSaveLoad.SaveGoldKeyNumber(1); DataSaveLoad.SaveClearMimicDungeonNumber(1); });
+        Town(() => { DataSaveLoad.SaveGoldKeyNumber(2); DataSaveLoad.SaveClearMimicDungeonNumber(1); });
         Run("click MimicDungeonButton");
         Run("wait 0.1");
         Assert.False(Locked("DungeonMimic#2"));
         Assert.True(Locked("DungeonMimic#3"));
         Run("click DungeonMimic#3");
         Run("wait 3.1");
-        Assert.Equal((1, "OutGame"), (DataSaveLoad.LoadGoldKeyNumber(), Engine.ActiveScene));
+        Assert.Equal((2, "OutGame"), (DataSaveLoad.LoadGoldKeyNumber(), Engine.ActiveScene));
+        // A list hidden and shown again still spends one key a click.
+        GameObject list = Commands.Find("MimicDungeonSelect(Clone)/List");
+        list.SetActive(false);
+        list.SetActive(true);
         Run("click DungeonMimic#2");
+        Assert.Equal(1, DataSaveLoad.LoadGoldKeyNumber());
         Run("click DungeonMimic#1");
+        Run("click DungeonMimic#2");
         Assert.Equal(0, DataSaveLoad.LoadGoldKeyNumber());
-        Assert.Equal(2, DataSaveLoad.LoadMimicDungeonLevel());
+        Assert.Equal(1, DataSaveLoad.LoadMimicDungeonLevel());
         Run("wait 3.1");
         Assert.Equal("DungeonMimic", Engine.ActiveScene);
         Assert.Equal(0, Engine.Errors);
@@ -210,6 +219,11 @@ public class TownMenusTest : GameTest
         Run("wait 0.1");
         Assert.Equal(Color.white, ColorOf("Difficulty 2"));
         Assert.Equal(Color.gray, ColorOf("Difficulty 1"));
+        // The lit tier's list shows its own levels; another tier's button brings that tier's list.
+        Assert.Equal("Dungeon LV 21", TextOf("Difficulty 2(Clone)/Content/BlizzardCanyon/DungeonInfo/DungeonLV#1"));
+        Run("click Difficulty 3");
+        Run("wait 0.1");
+        Assert.Equal("Dungeon LV 41", TextOf("Difficulty 3(Clone)/Content/BlizzardCanyon/DungeonInfo/DungeonLV#1"));
         Assert.Equal("1", TextOf("PickaxeText"));
         Assert.False(Locked("MineSton#2"));
         Assert.True(Locked("MineSton#3"));

@@ -27,6 +27,7 @@ namespace UnityEngine.Events
         public void AddPersistentListener(Object target, string methodName, object argument = null) =>
             persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
         public void AddListener(UnityAction call) => (listeners ??= new List<UnityAction>()).Add(call);
+        public void RemoveListener(UnityAction call) => listeners?.Remove(call);
 
         public void Invoke()
         {
