@@ -251,7 +251,7 @@ public class ArmorItemList : MonoBehaviour {
         costText = this.transform.FindChild("BuyCost").GetComponent<Text>();
         upgradeText = this.transform.FindChild("UpGradeCost").GetComponent<Text>();
         junkImage = this.transform.FindChild("JunkImage").GetComponent<Image>();
-        itemSelect = this.transform.GetComponent<Image>(); ;
+        itemSelect = this.transform.GetComponent<Image>();
     }
 
     /// <summary>
@@ -347,8 +347,7 @@ public class ArmorItemList : MonoBehaviour {
     void LoadUpgradePower()
     {
         // Adds all saved upgrades to the base defence. Calling it twice would count them twice.
-        int temp = upgradePower * upgradeLevel;
-        ArmorNumber += temp;
+        ArmorNumber += upgradePower * upgradeLevel;
 
         //Update power text
         powerText.text = "Defence " + (ArmorNumber).ToString() + "\n";

@@ -32,12 +32,12 @@ public class CampList : MonoBehaviour {
     {
         // Subscribed only while enabled, so a hidden entry is not refreshed; Awake has already set
         // its state on first show.
-        UISceneCamp.CampUpdate += new UISceneCamp.ListUpdate(ListInfoUpdate);
+        UISceneCamp.CampUpdate += ListInfoUpdate;
     }
     
     void OnDisable()
     {
-        UISceneCamp.CampUpdate -= new UISceneCamp.ListUpdate(ListInfoUpdate);
+        UISceneCamp.CampUpdate -= ListInfoUpdate;
     }
 
     void Start()
@@ -56,7 +56,6 @@ public class CampList : MonoBehaviour {
         {
             ThisCampBuy();
         }
-        return;
     }
     // 기지 확장 하려면
     void ThisCampBuy()
@@ -70,7 +69,7 @@ public class CampList : MonoBehaviour {
                 thisCampBuy = true;
                 // The display name is the save key, so renaming the CampName text loses the saved
                 // purchase.
-                ES2.Save(thisCampBuy, campName.ToString());
+                ES2.Save(thisCampBuy, campName);
                 DataSaveLoad.SaveCampLevel(campNumber); //몇번쨰 캠프인지
                 PropertyManager.instance.camplevel = campNumber; // 캠프 장비 업글
 
@@ -95,9 +94,9 @@ public class CampList : MonoBehaviour {
         campName = transform.FindChild("CampName").GetComponent<Text>().text;
         costText.text = purchaseCost.ToString();
         lockIcon = transform.FindChild("LockImage").gameObject;
-        if (ES2.Exists(campName.ToString()))
+        if (ES2.Exists(campName))
         {
-            thisCampBuy = ES2.Load<bool>(campName.ToString());
+            thisCampBuy = ES2.Load<bool>(campName);
         }
     }
 
@@ -108,7 +107,7 @@ public class CampList : MonoBehaviour {
         {
             lockState = Lock.UNLOCK;
             thisCampBuy = true;
-            ES2.Save(thisCampBuy, campName.ToString());
+            ES2.Save(thisCampBuy, campName);
         }
     }
 

@@ -92,7 +92,7 @@ public class Crystal : MonoBehaviour
 
             // Create destructible effect
             // 파괴되는 이팩트 생성
-            GameObject effect = GameObject.Instantiate(destroyEffect, new Vector3(0, 0.5f, -5), Quaternion.identity) as GameObject;
+            GameObject effect = GameObject.Instantiate(destroyEffect, new Vector3(0, 0.5f, -5), Quaternion.identity);
             // A new copy of the effect is spawned at a fixed world point, not at the crystal's
             // position.
             effect.SetActive(true);

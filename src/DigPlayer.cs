@@ -62,7 +62,7 @@ public class DigPlayer : MonoBehaviour {
 			Ray touchWorldCheck = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 			// 터치 되었을때
-            if (Physics.Raycast(touchWorldCheck, out hit, 10000.0f, 256))
+            if (Physics.Raycast(touchWorldCheck, out hit, 10000.0f, 1 << 8))
 			{
 
 				if (hit.collider.tag == "Enemy" || hit.collider.tag == "Boss")

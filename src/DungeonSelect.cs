@@ -16,7 +16,7 @@ public class DungeonSelect : MonoBehaviour {
 
     // 선택된 난이도
     public Transform dungeonInfo; // 캔버스 던전 타입 - 게임 오브젝트
-    [HeaderAttribute("Dungeon Difficulty")]
+    [Header("Dungeon Difficulty")]
     public int difficulty; // 몇 스테이지 시작 (난이도 조절)
 
     public int dungeonLevel;

@@ -159,9 +159,9 @@ public class Enemy : EnemyDefine
 
         // There is no DIE guard here, so later hits on a corpse during its 3 s removal delay can
         // trigger the death path again.
-        if (enemyAbility.Hp > 0.0f) return;
+        if (enemyAbility.Hp > 0) return;
 
-        if (enemyAbility.Hp <= 0.0f)
+        if (enemyAbility.Hp <= 0)
         {
             aiState = AIState.DIE;
 
@@ -261,7 +261,7 @@ public class Enemy : EnemyDefine
         {
             // Mimic dungeon: (roll + dungeon level) × mimic level. A roll of 10, level 3, mimic 2
             // gives 26.
-            dropCoin = (int)(dropCoin + DataSaveLoad.LoadDungeonLevel()) * DataSaveLoad.LoadMimicDungeonLevel();
+            dropCoin = (dropCoin + DataSaveLoad.LoadDungeonLevel()) * DataSaveLoad.LoadMimicDungeonLevel();
         }
 
         InGameManager.instance.GetExp(enemyDropSetting.exp);

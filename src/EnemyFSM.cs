@@ -182,7 +182,7 @@ public class EnemyFSM : FSMBase
         // 10 removes 10 to 12 HP.
         currentHP -= (int)playerFSM.playData.baseAttack + (int)(playerFSM.playData.baseAttack * Random.Range(0.0f,0.2f));     // 적 체력 - (플레이어 데미지)
         // The bar is set before HP is clamped to 0.
-        enemyHUD.hpBar.fillAmount = (float)currentHP / (float)data.maxHP;       //HP UI 증감 여기서 바로 불러짐
+        enemyHUD.hpBar.fillAmount = (float)currentHP / data.maxHP;       //HP UI 증감 여기서 바로 불러짐
 
         if (currentHP <= 0)
         {

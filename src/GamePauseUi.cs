@@ -32,7 +32,7 @@ public class GamePauseUi : MonoBehaviour {
 				dungeonName = "DestructionRuins";
 			}
 			// Invoke runs on scaled time, so a paused time scale would keep the load from firing.
-			Time.timeScale = (float)1.0f;
+			Time.timeScale = 1.0f;
 			// Clears the step-back flag so later clears advance normally.
 			DataSaveLoad.SaveOverBackStage (false);
 			DataSaveLoad.SaveDungeonLevel (nextClickStageNumber);

@@ -274,13 +274,13 @@ public class InGameManager : InGameManagerDefine {
 		}
 		if (HpBarUI != null) {
 			// maxHp must be non-zero or the slider gets an infinite or NaN value.
-			HpBarUI.value = (float)(hp / maxHp);
+			HpBarUI.value = hp / maxHp;
 		}
 	}
 	public void MpBarUpdate(float mp, float maxMp)
 	{
 		if (MpBarUI != null) {
-			MpBarUI.value = (float)(mp / maxMp);
+			MpBarUI.value = mp / maxMp;
 		}
 	}
 	public void GetCoin(int getCoin)

@@ -317,8 +317,7 @@ public class JewelryItemList : MonoBehaviour {
     /// </summary>
     void LoadUpgradePower()
     {
-        int powerSum = upgradePower * upgradeLevel;
-        JewelryNumber += powerSum;
+        JewelryNumber += upgradePower * upgradeLevel;
         switch (thisJewelryType)
         {
             case JewelryType.Ring:

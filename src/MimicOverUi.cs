@@ -55,7 +55,6 @@ public class MimicOverUi : MonoBehaviour {
         BlackFadeOut();
         Invoke("GameReplay", 1f);
         --PropertyManager.instance.goldKey;
-        int previousGoldKey = DataSaveLoad.LoadGoldKeyNumber();
         DataSaveLoad.SaveGoldKeyNumber(PropertyManager.instance.goldKey);
     }
     //OutGame

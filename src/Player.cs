@@ -138,9 +138,6 @@ public class Player : PlayerDefine {
 			TapChooseEnd();
 			break;
 		}
-		if(targetEnemy != null)
-		{
-		}
 
 	}
 	public void TapChoose()
@@ -271,8 +268,7 @@ public class Player : PlayerDefine {
 	public int AddEnemyObject(Transform addEnemy)
 	{
 		getEnemys.Add (addEnemy);
-		int getEnemyCount = getEnemys.Count;
-		return getEnemyCount;
+		return getEnemys.Count;
 	}
 	public void RemoveEnemyObject(Transform enemyNumber)
 	{

@@ -94,8 +94,7 @@ public class UISceneTop : MonoBehaviour {
     {
         // Exp needed for a level is 50 × level²; level 3 needs 450, so 225 exp fills half. Level 0
         // divides by zero.
-        float expNumber = PropertyManager.instance.userExp / (levelNumber * 50 * levelNumber);
-        expBar.value = expNumber;
+        expBar.value = PropertyManager.instance.userExp / (levelNumber * 50 * levelNumber);
     }
     
     public void SoundOnOffButtonClick()

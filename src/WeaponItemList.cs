@@ -269,7 +269,7 @@ public class WeaponItemList : MonoBehaviour {
         for (int i = 0; i < specialAbility.Length; i++)
         {
             // Ability kinds cycle mod 5, so SpecialAbility must have at least 5 values.
-            specialAbility[i] = (SpecialAbility)(itemNumber * (i + 1) * (int)scaleTyep % 5);
+            specialAbility[i] = (SpecialAbility)(itemNumber * (i + 1) * (int)scaleTyep % (int)SpecialAbility.NonValue);
         }
 
         specialAbilityIcon = new Image[specialAbility.Length];
@@ -296,8 +296,7 @@ public class WeaponItemList : MonoBehaviour {
     void LoadUpgradePower()
     {
         // Adds the power of every saved upgrade level to base power at load.
-        int upNumber = upgradePower * upgradeLevel;
-        powerNumber += upNumber;
+        powerNumber += upgradePower * upgradeLevel;
         powerText.text = "Power " + powerNumber + "\n";
         powerText.text += "Upgrade " + upgradeLevel;
     }
