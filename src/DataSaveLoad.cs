@@ -504,9 +504,9 @@ public class DataSaveLoad
     {
         // A skill and slot pair that was never saved starts at 1.
         int powerUpNumber = 1;
-        string dName = skillName.ToString() + slotNumber.ToString();
-          if (ES2.Exists(dName)) {
-            powerUpNumber = ES2.Load<int>(dName);
+        string skillNumberKey = skillName.ToString() + slotNumber.ToString();
+          if (ES2.Exists(skillNumberKey)) {
+            powerUpNumber = ES2.Load<int>(skillNumberKey);
         }
         return powerUpNumber;
     }
@@ -656,12 +656,12 @@ public class DataSaveLoad
     /// <returns><c>true</c>, if over back stage was loaded, <c>false</c> otherwise.</returns>
     public static bool LoadOverBackStage()
     {
-        bool isMax = false;
+        bool overBack = false;
 
         if (ES2.Exists("OverBackStage")) {
-            isMax = ES2.Load<bool>("OverBackStage");
+            overBack = ES2.Load<bool>("OverBackStage");
         }
-        return isMax;
+        return overBack;
     }
 
     /// <summary>

@@ -185,11 +185,11 @@ public class Enemy : EnemyDefine
             {
                 if (tag.Equals("Boss"))
                 {
-                    int keyDrop = Random.Range(0, 10);
+                    int keyRoll = Random.Range(0, 10);
 
                     // Random.Range(0,10) with ints gives 0–9, so a boss has a 1 in 10 chance of
                     // dropping a gold key, which is saved immediately.
-                    if (keyDrop < 1) //1/10
+                    if (keyRoll < 1) //1/10
                     {
                         PropertyManager.instance.goldKey += 1;
                         DataSaveLoad.SaveGoldKeyNumber(PropertyManager.instance.goldKey);

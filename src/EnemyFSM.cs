@@ -70,12 +70,12 @@ public class EnemyFSM : FSMBase
     protected override IEnumerator Idle()
     {
         // Rests for restTime seconds, then patrols. A visible, living player cuts the rest short.
-        float _t = 0;
+        float elapsed = 0;
         do
         {
             yield return null;
-            _t += Time.deltaTime;
-            if(_t >= restTime)
+            elapsed += Time.deltaTime;
+            if(elapsed >= restTime)
             {
                 SetState(CharacterState.Patrol);     // Idle -> 순찰로 상태 변환 
                 break;

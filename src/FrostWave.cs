@@ -6,14 +6,14 @@ public class FrostWave : SpellObjectDefine {
 	private bool colliderOnOff;
 	private float damageOffTime;
 	
-	private BoxCollider getSphereCollider;
+	private BoxCollider getCollider;
 	
 	void Awake(){
 		// Damage is (weapon + level + ring) * spellPower, truncated. For example, 18 * 2 = 36.
 		thisDamage = DataSaveLoad.LoadWeaponDamage () + DataSaveLoad.LoadUserLevel () + DataSaveLoad.loadRingPower() ;
 		thisDamage = (int)(thisDamage * spellPower);
 		
-		getSphereCollider = GetComponent<BoxCollider> ();
+		getCollider = GetComponent<BoxCollider> ();
 		getRigidbody = GetComponent<Rigidbody> ();
 	}
 	
@@ -26,7 +26,7 @@ public class FrostWave : SpellObjectDefine {
 			damageOffTime -= Time.deltaTime;
 			if( damageOffTime <= 0f ){
 				colliderOnOff = true;
-				getSphereCollider.enabled = colliderOnOff;
+				getCollider.enabled = colliderOnOff;
 			}
 		}
 		
@@ -53,7 +53,7 @@ public class FrostWave : SpellObjectDefine {
 			// A short 0.1 s gap, so the wave ticks quickly on overlapping enemies.
 			damageOffTime = 0.1f;
 			colliderOnOff = false;
-			getSphereCollider.enabled = colliderOnOff;
+			getCollider.enabled = colliderOnOff;
 		}
 	}
 }

@@ -20,13 +20,13 @@ public class GamePauseUi : MonoBehaviour {
 		if (nextClickStageNumber <= clearStageNumber) {
 			// Same 20-stage cycle: remainders 1-5, 6-10 and 11-15 map to the first three scenes,
 			// and 0 or 16-19 to DestructionRuins.
-			int tmpCalcul = nextClickStageNumber % 20;
+			int tmpRemainder = nextClickStageNumber % 20;
 			
-			if (tmpCalcul > 0 && tmpCalcul <= 5) {
+			if (tmpRemainder > 0 && tmpRemainder <= 5) {
 				dungeonName = "BlizzardCanyon";
-			} else if (tmpCalcul > 5 && tmpCalcul <= 10) {
+			} else if (tmpRemainder > 5 && tmpRemainder <= 10) {
 				dungeonName = "DungeonRed";
-			} else if (tmpCalcul > 10 && tmpCalcul <= 15) {
+			} else if (tmpRemainder > 10 && tmpRemainder <= 15) {
 				dungeonName = "RockCanyon";
 			} else {
 				dungeonName = "DestructionRuins";

@@ -124,16 +124,16 @@ public class InGameManager : InGameManagerDefine {
 	}
 
 
-	private void PageTextUpdate(int min, int max)
+	private void PageTextUpdate(int current, int max)
 	{
 		if (getPageText != null) {
-			getPageText.text = min.ToString () + " / " + max.ToString ();
+			getPageText.text = current.ToString () + " / " + max.ToString ();
 		}
 	}
-	private void WaveTextUpdate(int changeNumber)
+	private void WaveTextUpdate(int waveIndex)
 	{
 		if (getWaveText != null) {
-			getWaveText.text = (changeNumber + 1).ToString () + " / " + maxWave.ToString ();
+			getWaveText.text = (waveIndex + 1).ToString () + " / " + maxWave.ToString ();
 		}
 	}
 	public int ReturnWaveInfo()

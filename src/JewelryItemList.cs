@@ -430,8 +430,8 @@ public class JewelryItemList : MonoBehaviour {
         itemSelect.color = Color.white;
         if(!firstPopup)
         {
-            float moveSpeed = 4270 - (326 * (itemNumber - 1));
-            this.transform.parent.localPosition = new Vector3(moveSpeed, 300, 0);
+            float posX = 4270 - (326 * (itemNumber - 1));
+            this.transform.parent.localPosition = new Vector3(posX, 300, 0);
         }
        
     }

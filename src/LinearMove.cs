@@ -31,8 +31,8 @@ public class LinearMove : MonoBehaviour {
     void OnTriggerExit(Collider other) {
         if(!thisDestroyType.Equals(DestroyType.ViewExit))
             return;
-        string tag = other.tag;
-        if(tag.Equals("ViewTrigger")) {
+        string otherTag = other.tag;
+        if(otherTag.Equals("ViewTrigger")) {
             gameObject.SetActive(false);
         }
     }

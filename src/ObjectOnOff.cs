@@ -6,15 +6,15 @@ public class ObjectOnOff : MonoBehaviour {
     }
 
     void OnTriggerEnter (Collider other) {
-        string tag = other.tag;
-        if(tag == "ViewTrigger") {
+        string otherTag = other.tag;
+        if(otherTag == "ViewTrigger") {
             targetObject.SetActive(true);
         }
     }
 
     void OnTriggerExit(Collider other) {
-        string tag = other.tag;
-        if(tag == "ViewTrigger") {
+        string otherTag = other.tag;
+        if(otherTag == "ViewTrigger") {
             targetObject.SetActive(false);
         }
     }

@@ -4,20 +4,20 @@ public class ObjectRotation : MonoBehaviour {
     public enum ObjectType { Non = 0, Weapon, Prop }
     public ObjectType thisType;
     WeaponScale nowWeaponScale;
-    private float randomSpeed;
+    private float rotateSpeed;
 
     private void Start() {
         nowWeaponScale = DataSaveLoad.LoadWeaponScale();
 
         switch(nowWeaponScale) {
             case WeaponScale.SMALL:
-                randomSpeed = -720;
+                rotateSpeed = -720;
                 break;
             case WeaponScale.MIDDLE:
-                randomSpeed = -610;
+                rotateSpeed = -610;
                 break;
             case WeaponScale.LARGE:
-                randomSpeed = -500;
+                rotateSpeed = -500;
                 break;
         }
     }
@@ -26,10 +26,10 @@ public class ObjectRotation : MonoBehaviour {
         switch (thisType)
         {
             case ObjectType.Weapon :
-                transform.Rotate(Vector3.up * Time.deltaTime * randomSpeed);
+                transform.Rotate(Vector3.up * Time.deltaTime * rotateSpeed);
                 break;
             case ObjectType.Prop :
-                transform.Rotate(Vector3.one * Time.deltaTime * randomSpeed);
+                transform.Rotate(Vector3.one * Time.deltaTime * rotateSpeed);
                 break;
         }
     }

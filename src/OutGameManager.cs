@@ -93,11 +93,11 @@ public class OutGameManager : MonoBehaviour
     /// <summary>
     /// The fade overlay plays for three seconds before the scene named in selectDungeon loads.
     /// </summary>
-    public void DungeonLoad(string dungeonName)
+    public void DungeonLoad(string sceneName)
     {
-        selectDungeon = dungeonName;
-        GameObject dungeonSceneLoad = Instantiate(Resources.Load("UI/BlackFadeOut")) as GameObject;
-        dungeonSceneLoad.transform.SetParent(getCanvas, false);
+        selectDungeon = sceneName;
+        GameObject blackFadeOut = Instantiate(Resources.Load("UI/BlackFadeOut")) as GameObject;
+        blackFadeOut.transform.SetParent(getCanvas, false);
         Invoke("DungeonSceneLoad", 3.0f);
     }
 
@@ -148,16 +148,16 @@ public class OutGameManager : MonoBehaviour
                 int userDungeon = DataSaveLoad.LoadDungeonLevel();
                 // The dungeon level repeats every 20: 1-5 BlizzardCanyon, 6-10 DungeonRed, 11-15
                 // RockCanyon, and 0 or 16-19 DestructionRuins.
-                int test = userDungeon % 20;
-                if (test > 0 && test <= 5)
+                int tmpRemainder = userDungeon % 20;
+                if (tmpRemainder > 0 && tmpRemainder <= 5)
                 {
                     dungeonName = "BlizzardCanyon";
                 }
-                else if (test > 5 && test <= 10)
+                else if (tmpRemainder > 5 && tmpRemainder <= 10)
                 {
                     dungeonName = "DungeonRed";
                 }
-                else if (test > 10 && test <= 15)
+                else if (tmpRemainder > 10 && tmpRemainder <= 15)
                 {
                     dungeonName = "RockCanyon";
                 }

@@ -166,13 +166,13 @@ public class Player : PlayerDefine {
 		for (int i = 0; i < getEnemys.Count; i++) {
 			if(targetEnemy != null)
 			{
-				targetDir = Vector3.Distance(transform.position, targetEnemy.position);
+				targetDistance = Vector3.Distance(transform.position, targetEnemy.position);
 			}
-			nextDir = Vector3.Distance(transform.position, getEnemys[i].position);
+			nextDistance = Vector3.Distance(transform.position, getEnemys[i].position);
 			
 			if(targetEnemy != null)
 			{
-				if(targetDir > nextDir)
+				if(targetDistance > nextDistance)
 				{
 					targetEnemy = getEnemys[i];
 					tapNumber = i;
@@ -270,15 +270,15 @@ public class Player : PlayerDefine {
 		getEnemys.Add (addEnemy);
 		return getEnemys.Count;
 	}
-	public void RemoveEnemyObject(Transform enemyNumber)
+	public void RemoveEnemyObject(Transform removeEnemy)
 	{
 		for (int i = 0; i < getEnemys.Count; i++) {
-			if(enemyNumber == targetEnemy){
+			if(removeEnemy == targetEnemy){
 				targetEnemy = null;
 			}
 			// The scan continues after removal, so the element that shifts into index i is
 			// skipped.
-			if (enemyNumber == getEnemys [i]) {
+			if (removeEnemy == getEnemys [i]) {
 				getEnemys.RemoveAt (i);
 			}
 		}

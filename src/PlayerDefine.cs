@@ -20,8 +20,8 @@ public class PlayerDefine : MonoBehaviour {
 	protected float maxMP;
 	protected float spellCost;
 	protected float resetAttackTime;
-	protected float targetDir;
-	protected float nextDir;
+	protected float targetDistance;
+	protected float nextDistance;
 	protected GameObject spellObject;
 	protected CameraShake getShake; 
 
@@ -169,8 +169,8 @@ public class PlayerDefine : MonoBehaviour {
 				if(cookCount[i ]> 0){
 					cookCount[i]--;
 					DataSaveLoad.SaveCookCount(slotNum, cookCount[i]);
-					int getLvNumber = DataSaveLoad.LoadCamapLevel();
-					float slotPower = 0.2f * getLvNumber + 1.0f;
+					int campLevel = DataSaveLoad.LoadCamapLevel();
+					float slotPower = 0.2f * campLevel + 1.0f;
 					if(slotNum == 1) {
 						cookPower = slotPower;
 					} else if(slotNum == 2)

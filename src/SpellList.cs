@@ -115,9 +115,8 @@ public class SpellList : MonoBehaviour
     
     void SetUnLockLevel()
     {
-        string[] skillName;
-        skillName = this.transform.name.Split(' ');
-        itemNumber = int.Parse(skillName[1]);
+        string[] nameParts = this.transform.name.Split(' ');
+        itemNumber = int.Parse(nameParts[1]);
         // Five spells per tier, ten levels apart: spells 1-5 need level 0, 6-10 level 10, 11-15
         // level 20.
         unLockLevel = ((itemNumber - 1) / 5) * 10;

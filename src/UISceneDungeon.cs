@@ -21,7 +21,7 @@ public class UISceneDungeon : MonoBehaviour {
     public Transform difficultysParent;
     Image[] difficultys;
 
-    int dungeonClearNumber;
+    int reachedDifficulty;
 
     public static UISceneDungeon ReturnUISceneDungeon()
     {
@@ -56,9 +56,9 @@ public class UISceneDungeon : MonoBehaviour {
         {
             // Every 20 cleared dungeons raise the tier by one, 1-based: 0 to 19 clears give 1, 40
             // gives 3.
-            dungeonClearNumber = (DataSaveLoad.LoadClearDungeonNumber() / 20) + 1;
+            reachedDifficulty = (DataSaveLoad.LoadClearDungeonNumber() / 20) + 1;
 
-            DifficultyButtonClick(dungeonClearNumber);
+            DifficultyButtonClick(reachedDifficulty);
         }
     }
 

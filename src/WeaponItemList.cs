@@ -212,20 +212,19 @@ public class WeaponItemList : MonoBehaviour {
     void ListInTheItemSetting()
     {
         char[] charArr = { ' ' };
-        string[] str = transform.name.Split(charArr);
+        string[] splitName = transform.name.Split(charArr);
         // Object name must be "<word> <number>", as in "Item 3"; the number is 1-based.
-        itemNumber = int.Parse(str[1]);
+        itemNumber = int.Parse(splitName[1]);
 
         // Five items per camp: items 1 to 5 need camp 1, 6 to 10 need camp 2.
         unLockLevel = (itemNumber -1) / 5 + 1;
         unlockText.text = "Camp  " + unLockLevel;
 
-        charArr = new char[] { ' ' };
-        str = transform.parent.parent.name.Split(charArr);
+        splitName = transform.parent.parent.name.Split(charArr);
         // The Weapon enum must have a member named after each scale, and items follow it in order.
         int keyNumber = (int)(Weapon)System.Enum.Parse(typeof(Weapon), scaleTyep.ToString());
         junkName.text = ((Weapon)(keyNumber + itemNumber)).ToString();
-        junkImage.sprite = Resources.Load<Sprite>("WeaponIcon/" + str[0] + "/" + itemNumber.ToString());
+        junkImage.sprite = Resources.Load<Sprite>("WeaponIcon/" + splitName[0] + "/" + itemNumber.ToString());
         // weaponName is parsed back from the label just set, so both are the same enum value.
         weaponName = (Weapon)System.Enum.Parse(typeof(Weapon), transform.FindChild("WeaponName").GetComponent<Text>().text);
 
@@ -338,8 +337,8 @@ public class WeaponItemList : MonoBehaviour {
         if(firstPopup == false)
         {
             // 326-unit spacing from 4270: item 3 sits at 4270 - 652 = 3618.
-            float number = 4270f - (326 * (itemNumber-1));
-            transform.parent.localPosition = new Vector3(number, 300, 0);
+            float posX = 4270f - (326 * (itemNumber-1));
+            transform.parent.localPosition = new Vector3(posX, 300, 0);
         }
     }
 
