@@ -38,8 +38,6 @@ public class UISceneIntro : MonoBehaviour {
                 stayTime -= Time.deltaTime;
                 if(stayTime < 0)
                 {
-                    // aniTime is not reset here; it is still at or just above 1, so FadeOut starts
-                    // almost fully faded.
                     nowIntroState = IntroState.FadeOut;
                 }
                 break;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Skills, spells and the mimic dungeon (jobs 17-19), then the rules they rest on.</summary>
+/// <summary>Skills, spells and the mimic dungeon, then the rules they rest on.</summary>
 public class SkillsSpellsMimicTest : GameTest
 {
     const SkillSlot Slot1 = SkillSlot.SKILL_SLOT1, Slot2 = SkillSlot.SKILL_SLOT2;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The tap-to-move fight (job 27) and the effect components (job 28).</summary>
+/// <summary>The tap-to-move fight and the effect components.</summary>
 public class TapMoveEffectsTest : GameTest
 {
     static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();

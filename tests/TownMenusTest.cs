@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The town menus (jobs 5-12 of the town menus issue), then the rules they rest on.</summary>
+/// <summary>The town menus, then the rules they rest on.</summary>
 public class TownMenusTest : GameTest
 {
     /// <summary>Saves what the test needs, starts as the player does and waits for the base screen.</summary>
@@ -251,7 +251,7 @@ public class TownMenusTest : GameTest
         Assert.Equal(0, Engine.Errors);
     }
 
-    // ---- the rules the jobs rest on ----
+    // ---- the rules the menus rest on ----
 
     [Fact]
     public void CampLevelUnlocksTheNextFiveEntriesOfEachShop()
